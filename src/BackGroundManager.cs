@@ -1,0 +1,19 @@
+using UnityEngine;
+using IgaworksUnityPluginAOS;
+
+public class BackGroundManager : MonoBehaviour {
+	
+	void OnApplicationPause(bool pauseStatus){
+		if(pauseStatus){
+			Debug.Log("go to Background");
+			
+			Common.endSession();
+			
+		}else{
+			Debug.Log("go to Foreground");
+			
+			Common.startSession ();
+			LiveOps.resume();
+		}
+	}
+}

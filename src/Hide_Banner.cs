@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Hide_Banner : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+		Prime31.AdMobAndroid.hideBanner(true);
+	
+	}
+
+}

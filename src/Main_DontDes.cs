@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Main_DontDes : MonoBehaviour {
+
+
+
+
+	void Start () {
+		DontDestroyOnLoad(this);
+	}
+}

@@ -1,0 +1,14 @@
+public class RefLanguage{
+
+	public string EN;
+	public string KO;
+	public string JP;
+	public string CN;
+	public string TI;
+	public string IN;
+	public string RU;
+	public string VI;
+	public string PO;
+	public string GE;
+	public string TU;
+}

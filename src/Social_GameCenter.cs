@@ -1,0 +1,8 @@
+/*
+ * An empty component: it declares no fields or methods, so attaching it does nothing.
+ */
+using UnityEngine;
+using IgaworksUnityPluginAOS;
+
+public class Social_GameCenter : MonoBehaviour {
+}

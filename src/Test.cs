@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class Test : MonoBehaviour
+{
+    public int idid;
+    public string Name;
+
+    // Use this for initialization
+    void Start ()
+    {
+	
+	}
+	
+	void OnGUI ()
+    {
+        if(GUI.Button(new Rect(0,0,100,100),"GO"))
+        {
+            Debug.Log(DataTableManager.Instance.refWeapon[idid].ITEM_NAME);
+        }
+        if (GUI.Button(new Rect(100, 0, 100, 100), "result"))
+        {
+            float dam = DataTableManager.Instance.GetWeaponData(10, 3)[0];
+            float at_speed = DataTableManager.Instance.GetWeaponData(10, 3)[1];
+            Debug.Log("dam = " + dam + "\n" + "at_spped = " + at_speed);
+        }
+        if (GUI.Button(new Rect(100, 100, 100, 100), "Language"))
+        {
+            Debug.Log(DataTableManager.Instance.refLanguage[idid].EN);
+            Debug.Log(DataTableManager.Instance.refLanguage[idid].KO);
+            Debug.Log(DataTableManager.Instance.refLanguage[idid].RU);
+            Debug.Log(DataTableManager.Instance.refLanguage[idid].JP);
+        }
+
+    }
+}

@@ -3,7 +3,7 @@
  * opens the offerwall.
  */
 using UnityEngine;
-using IgaworksUnityPluginAOS;
+using static IgaworksUnityPluginAOS;
 
 public class Adpopcon_Script : MonoBehaviour {
 

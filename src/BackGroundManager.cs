@@ -1,5 +1,5 @@
 using UnityEngine;
-using IgaworksUnityPluginAOS;
+using static IgaworksUnityPluginAOS;
 
 public class BackGroundManager : MonoBehaviour {
 	

@@ -2,7 +2,7 @@
  * An empty component: it declares no fields or methods, so attaching it does nothing.
  */
 using UnityEngine;
-using IgaworksUnityPluginAOS;
+using static IgaworksUnityPluginAOS;
 
 public class Social_GameCenter : MonoBehaviour {
 }

@@ -1,0 +1,86 @@
+// The host-facing side of the stand-in engine: steps frames, delivers keys, taps and GUI button presses,
+// tells which scene the game asked to load, records what the game asked of the outside world, and resets it all.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class Host
+	{
+		public static float FrameStep = 1f / 60f;
+		public static Vector3 MousePosition;
+		public static HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
+		public static HashSet<int> MouseDown = new HashSet<int>();
+		public static HashSet<int> MouseUp = new HashSet<int>();
+		public static HashSet<string> GuiPressed = new HashSet<string>();
+		public static List<string> Records = new List<string>();
+		public static event Action<string> LevelLoaded;
+
+		// One frame: Start, Update, coroutines, LateUpdate, OnGUI, destruction, scene load. Input lasts one frame.
+		public static void Frame()
+		{
+			Time.time += Time.deltaTime;
+			GUI.Labels.Clear();
+			World.Frame();
+			KeysDown.Clear(); MouseDown.Clear(); MouseUp.Clear(); GuiPressed.Clear();
+		}
+
+		public static void Frames(int count) { for (int i = 0; i < count; i++) Frame(); }
+
+		// Runs frames until that much scaled time has passed.
+		public static void Wait(float seconds)
+		{
+			float end = Time.time + seconds;
+			while (Time.time < end) Frame();
+		}
+
+		public static void PressKey(KeyCode key) { KeysDown.Add(key); Frame(); }
+
+		public static void Tap(Vector3 position) { MousePosition = position; MouseDown.Add(0); Frame(); }
+
+		public static void PressGuiButton(string text) { GuiPressed.Add(text); Frame(); }
+
+		public static IList<string> GuiLabels { get { return GUI.Labels; } }
+
+		// A prefab: an object outside the scene that Instantiate copies; it gets no messages itself.
+		public static GameObject Prefab(string name)
+		{
+			GameObject go = new GameObject(name);
+			go.m_Asset = true;
+			return go;
+		}
+
+		public static void Record(string what)
+		{
+			Records.Add(what);
+			Console.WriteLine(what);
+		}
+
+		internal static void OnLevelLoaded(string level)
+		{
+			Record("LoadLevel " + level);
+			if (LevelLoaded != null) LevelLoaded(level);
+		}
+
+		public static void Reset()
+		{
+			World.Reset();
+			PlayerPrefs.DeleteAll();
+			Time.time = 0f;
+			Time.timeScale = 1f;
+			FrameStep = 1f / 60f;
+			KeysDown.Clear(); MouseDown.Clear(); MouseUp.Clear(); GuiPressed.Clear(); GUI.Labels.Clear();
+			MousePosition = Vector3.zero;
+			Records.Clear();
+			LevelLoaded = null;
+			Application.loadedLevelName = "";
+			Application.systemLanguage = SystemLanguage.English;
+			UnityEngine.Advertisements.Advertisement.Reset();
+			Prime31.PlayGameServices.Reset();
+			Prime31.AdMobAndroid.Reset();
+			Prime31.Tapjoy.Reset();
+			GoogleIAB.Reset();
+			IgaworksUnityPluginAOS.Reset();
+		}
+	}
+}

@@ -1,4 +1,5 @@
-// Test helper: builds what a scene would hold, as the engine would load it (inspector values set before Awake).
+// Test helper: builds scenes as the engine would load them (inspector values set before Awake). The boot
+// object and the lobby come from the start program (example/), as the game joins them.
 using System;
 using System.IO;
 using UnityEngine;
@@ -37,33 +38,20 @@ static class Scene
 		return go;
 	}
 
-	// The object the first scene keeps: tables, database, fonts and frame rate.
+	// The object the first scene keeps, after its first frame.
 	public static GameObject Boot()
 	{
-		GameObject boot = Object("Main");
-		Add<Main_DontDes>(boot);
-		Add<DataTableManager>(boot, t =>
-		{
-			t.csv = Table("weapon.csv");
-			t.csv_Language = Table("language.csv");
-			t.csv_Artifact = Table("artifact.csv");
-			t.csv_Weapon_Skill = Table("weapon_skill.csv");
-		});
-		Add<DataBaseScript>(boot, d =>
-		{
-			d.MaxWeaponNumber = 13;
-			d.MaxArtifactNumber = 13;
-			d.MaxArtifactLv = 10;
-			d.MaxGetGold = 10000;
-			d.MaxArmorUpgradeNumber = 20;
-			d.MaxLv_Weapon = 10;
-			d.MaxStage = 50;
-			d.HeroName = new[] { "Fire Witch", "Eleta", "Gerward", "Claith", "Hero 4", "Hero 5", "Hero 6", "Hero 7", "Wizard" };
-		});
-		Add<FontManager>(boot, f => f.Font_UI = new[] { new Font(), new Font(), new Font(), new Font(), new Font() });
-		Add<FrameManager>(boot);
-		Activate(boot);
+		GameObject boot = Program.Boot();
 		Host.Frame();
 		return boot;
+	}
+
+	// The boot object and the lobby, after the lobby's first frame.
+	public static Lobby_Script Lobby()
+	{
+		Boot();
+		Lobby_Script lobby = Program.BuildLobby();
+		Host.Frame();
+		return lobby;
 	}
 }

@@ -80,7 +80,7 @@ public static class Program
 		database.MaxLv_Weapon = 10;
 		database.MaxStage = 50;
 		database.HeroName = new[] { "Fire Witch", "Eleta", "Gerward", "Claith", "Hunter", "Knight", "Monk", "Ranger", "Wizard" };
-		boot.AddComponent<FontManager>().Font_UI = new[] { new Font(), new Font(), new Font(), new Font(), new Font() };
+		boot.AddComponent<FontManager>().Font_UI = new[] { new Font(), new Font(), new Font(), new Font(), new Font(), new Font(), new Font(), new Font() };
 		boot.AddComponent<FrameManager>();
 		boot.AddComponent<AudioSource>();
 		EffectManager effects = boot.AddComponent<EffectManager>();
@@ -96,7 +96,7 @@ public static class Program
 		Label_Message_keyget keys = effects.UI_Message_KeyGet.AddComponent<Label_Message_keyget>();
 		keys.Label_S = Add<UILabel>(effects.UI_Message_KeyGet, "S");
 		keys.Label_G = Add<UILabel>(effects.UI_Message_KeyGet, "G");
-		boot.AddComponent<BGM_MANAGER>().thisaudio = boot.GetComponent<AudioSource>();
+		boot.AddComponent<BGM_MANAGER>().thisaudio = Add<AudioSource>(boot, "BGM");
 		SocialManager social = boot.AddComponent<SocialManager>();
 		social.A_Leaderboard = new[] { "BOARD_NORMAL", "BOARD_HARD", "BOARD_HELL", "BOARD_DPS" };
 		social.A_Achieve = new string[14];

@@ -15,6 +15,15 @@ public class DataManager : Singleton<DataManager> {
 
 	void Awake () {
 		LoadData();
+		// Hands the cloud save and load results on to the lobby.
+		Prime31.PlayGameServices.saveSnapshotSucceededEvent += delegate(string name) { ToLobby("saveend", null); };
+		Prime31.PlayGameServices.loadSnapshotSucceededEvent += delegate(string data) { ToLobby("loadend", data); };
+		Prime31.PlayGameServices.loadSnapshotFailedEvent += delegate(string error) { ToLobby("loadend_error", null); };
+	}
+
+	void ToLobby (string message, string value) {
+		Lobby_Script lobby = FindObjectOfType(typeof(Lobby_Script)) as Lobby_Script;
+		if (lobby != null) lobby.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
 	}
 
 	public void SaveData () {

@@ -38,6 +38,25 @@ static class Scene
 		return go;
 	}
 
+	// A button press as the scene's button sends it, then a frame.
+	public static void Press(Component target, string handler, object arg = null)
+	{
+		if (arg == null) target.SendMessage(handler);
+		else target.SendMessage(handler, arg);
+		Host.Frame();
+	}
+
+	// The text of the newest system message EffectManager showed.
+	public static string Message()
+	{
+		for (int i = World.Objects.Count - 1; i >= 0; i--)
+		{
+			Label_Message shown = World.Objects[i].GetComponent<Label_Message>();
+			if (shown != null && World.Objects[i].activeInHierarchy) return shown.Label_This.text;
+		}
+		return null;
+	}
+
 	// The object the first scene keeps, after its first frame.
 	public static GameObject Boot()
 	{

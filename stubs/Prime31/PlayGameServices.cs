@@ -1,5 +1,5 @@
 // Stand-in for Prime31's Google Play Games plugin: sign-in happens at once on authenticate(); shown boards,
-// scores and achievements are recorded; snapshots are kept in memory by name and their results come back as events.
+// scores and achievements are recorded; snapshots are kept in memory by name and their results come back as events at the end of the next frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -26,16 +26,19 @@ namespace Prime31
 		public static void saveSnapshot(string snapshotName, string data)
 		{
 			snapshots[snapshotName] = data;
-			if (saveSnapshotSucceededEvent != null) saveSnapshotSucceededEvent(snapshotName);
+			Host.Record("PlayGameServices saveSnapshot " + snapshotName);
+			Host.Post(() => { if (saveSnapshotSucceededEvent != null) saveSnapshotSucceededEvent(snapshotName); });
 		}
 
 		public static void loadSnapshot(string snapshotName)
 		{
-			if (snapshots.TryGetValue(snapshotName, out string data))
+			Host.Record("PlayGameServices loadSnapshot " + snapshotName);
+			bool found = snapshots.TryGetValue(snapshotName, out string data);
+			Host.Post(() =>
 			{
-				if (loadSnapshotSucceededEvent != null) loadSnapshotSucceededEvent(data);
-			}
-			else if (loadSnapshotFailedEvent != null) loadSnapshotFailedEvent("no snapshot " + snapshotName);
+				if (found && loadSnapshotSucceededEvent != null) loadSnapshotSucceededEvent(data);
+				else if (!found && loadSnapshotFailedEvent != null) loadSnapshotFailedEvent("no snapshot " + snapshotName);
+			});
 		}
 
 		internal static void Reset() { signedIn = false; snapshots.Clear(); saveSnapshotSucceededEvent = null; loadSnapshotSucceededEvent = null; loadSnapshotFailedEvent = null; }

@@ -14,14 +14,19 @@ namespace UnityEngine
 		public static HashSet<int> MouseUp = new HashSet<int>();
 		public static HashSet<string> GuiPressed = new HashSet<string>();
 		public static List<string> Records = new List<string>();
+		static List<Action> posted = new List<Action>();
 		public static event Action<string> LevelLoaded;
 
-		// One frame: Start, Update, coroutines, LateUpdate, OnGUI, destruction, scene load. Input lasts one frame.
+		// One frame: Start, Update, coroutines, LateUpdate, OnGUI, destruction, scene load, then the answers of
+		// outside services asked before it. Input lasts one frame.
 		public static void Frame()
 		{
 			Time.time += Time.deltaTime;
 			GUI.Labels.Clear();
+			Action[] due = posted.ToArray();
+			posted.Clear();
 			World.Frame();
+			foreach (Action a in due) a();
 			KeysDown.Clear(); MouseDown.Clear(); MouseUp.Clear(); GuiPressed.Clear();
 		}
 
@@ -50,6 +55,9 @@ namespace UnityEngine
 			return go;
 		}
 
+		// An outside service's answer, delivered at the end of the next frame.
+		internal static void Post(Action answer) { posted.Add(answer); }
+
 		public static void Record(string what)
 		{
 			Records.Add(what);
@@ -72,6 +80,8 @@ namespace UnityEngine
 			KeysDown.Clear(); MouseDown.Clear(); MouseUp.Clear(); GuiPressed.Clear(); GUI.Labels.Clear();
 			MousePosition = Vector3.zero;
 			Records.Clear();
+			posted.Clear();
+			Random.Source = new System.Random();
 			LevelLoaded = null;
 			Application.loadedLevelName = "";
 			Application.systemLanguage = SystemLanguage.English;

@@ -151,6 +151,6 @@ public class Mine_Script : MonoBehaviour
     }
     void tolobby()
     {
-        Application.LoadLevel("Lobby");
+        Application.LoadLevel("3_Lobby");
     }
 }

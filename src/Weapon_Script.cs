@@ -374,13 +374,12 @@ public class Weapon_Script : MonoBehaviour {
         EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 
         Singleton<DataManager>.Instance.gameData.gold +=  Price_Sell;
+        EffectManager.instance.SystemMessage("GET " + Price_Sell + " GOLD", 0);
 
         SetSellArray();
 
         WS_S_SELL_STATE = 0;
         Debug.Log("SELL ITEM");
-
-        EffectManager.instance.SystemMessage("GET " + Price_Sell + " GOLD", 0);
     }
 
     /// <summary>

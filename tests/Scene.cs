@@ -2,6 +2,7 @@
 // object and the lobby come from the start program (example/), as the game joins them.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 static class Scene
@@ -36,6 +37,55 @@ static class Scene
 	{
 		go.SetActive(true);
 		return go;
+	}
+
+	// A scene object holding T: setup sets inspector values, then every widget, child object, component and
+	// asset field still unset gets its own (arrays keep the length given). Activated unless said otherwise.
+	public static T Build<T>(string name, Action<T> setup = null, bool activate = true) where T : MonoBehaviour
+	{
+		T c = Add(Object(name), setup);
+		Fill(c);
+		if (activate) Activate(c.gameObject);
+		return c;
+	}
+
+	// A prefab holding T, filled the same way.
+	public static T Prefab<T>(string name, Action<T> setup = null) where T : MonoBehaviour
+	{
+		T c = Add(Host.Prefab(name), setup);
+		Fill(c);
+		return c;
+	}
+
+	public static void Fill(Component c)
+	{
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (f.DeclaringType.Assembly != c.GetType().Assembly || f.DeclaringType.Namespace == "UnityEngine") continue;
+			if (f.FieldType.IsArray)
+			{
+				Array a = (Array)f.GetValue(c);
+				for (int i = 0; a != null && i < a.Length; i++)
+					if (a.GetValue(i) == null) a.SetValue(Make(c, f.FieldType.GetElementType(), f.Name + i), i);
+			}
+			else if (f.GetValue(c) == null) f.SetValue(c, Make(c, f.FieldType, f.Name));
+		}
+	}
+
+	static object Make(Component owner, Type type, string name)
+	{
+		bool widget = type == typeof(UILabel) || type == typeof(UISprite) || type == typeof(UISlider) || type == typeof(UITexture);
+		if (type != typeof(GameObject) && !widget && type.Namespace != "UnityEngine" || type.IsAbstract) return null;
+		if (!typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
+		{
+			if (!typeof(UnityEngine.Object).IsAssignableFrom(type) || type == typeof(TextAsset)) return null;
+			UnityEngine.Object asset = (UnityEngine.Object)Activator.CreateInstance(type);
+			asset.name = name;
+			return asset;
+		}
+		GameObject go = new GameObject(name);
+		go.transform.parent = owner.transform;
+		return type == typeof(GameObject) ? go : (object)go.AddComponent(type);
 	}
 
 	// A button press as the scene's button sends it, then a frame.

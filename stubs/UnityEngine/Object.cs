@@ -281,6 +281,7 @@ namespace UnityEngine
 		internal string m_Name;
 		internal bool m_Done;
 		internal float m_WakeAt;
+		internal int m_Frame;
 		internal Coroutine m_Waiting;
 	}
 

@@ -15,6 +15,7 @@ namespace UnityEngine
 		internal static List<Coroutine> Routines = new List<Coroutine>();
 		internal static List<Object> PendingDestroy = new List<Object>();
 		internal static string PendingLevel;
+		internal static int FrameCount;
 
 		const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
@@ -88,6 +89,7 @@ namespace UnityEngine
 			object y = c.m_Routine.Current;
 			c.m_WakeAt = y is WaitForSeconds w ? Time.time + w.m_Seconds : -1f;
 			c.m_Waiting = y as Coroutine;
+			c.m_Frame = FrameCount;
 		}
 
 		static void RunRoutines()
@@ -96,7 +98,7 @@ namespace UnityEngine
 			{
 				if (c.m_Done) continue;
 				if (c.m_Owner == null || !c.m_Owner.gameObject.activeInHierarchy) { c.m_Done = true; continue; }
-				if (c.m_WakeAt >= 0f && Time.time < c.m_WakeAt) continue;
+				if (c.m_Frame == FrameCount || c.m_WakeAt >= 0f && Time.time < c.m_WakeAt) continue;
 				if (c.m_Waiting != null && !c.m_Waiting.m_Done) continue;
 				Advance(c);
 			}
@@ -121,6 +123,7 @@ namespace UnityEngine
 
 		internal static void Frame()
 		{
+			FrameCount++;
 			foreach (MonoBehaviour mb in Live())
 				if (mb && Started.Add(mb)) Invoke(mb, "Start", null, false);
 			Each("Update");

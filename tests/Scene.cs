@@ -88,6 +88,20 @@ static class Scene
 		return type == typeof(GameObject) ? go : (object)go.AddComponent(type);
 	}
 
+	// A row of five rarity stars under owner.
+	public static GameObject Stars(Component owner)
+	{
+		GameObject go = new GameObject("Stars");
+		go.transform.parent = owner.transform;
+		Fill(Add<SetGradeStar>(go, s => s.Sprite_Star = new UISprite[5]));
+		return go;
+	}
+
+	public static int FullStars(GameObject stars)
+	{
+		return Array.FindAll(stars.GetComponent<SetGradeStar>().Sprite_Star, s => s.spriteName == "star_full").Length;
+	}
+
 	// A button press as the scene's button sends it, then a frame.
 	public static void Press(Component target, string handler, object arg = null)
 	{

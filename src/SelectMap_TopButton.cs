@@ -9,6 +9,7 @@ public class SelectMap_TopButton : MonoBehaviour
 
     void OnEnable()
     {
+        CheckBtnRightLeft();
     }
 
     void CheckBtnRightLeft()

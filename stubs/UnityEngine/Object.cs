@@ -248,7 +248,10 @@ namespace UnityEngine
 				if (m_Enabled == value) return;
 				m_Enabled = value;
 				if (gameObject != null && gameObject.activeInHierarchy && this is MonoBehaviour && World.Awoken.Contains(this))
-					World.Invoke(this, value ? "OnEnable" : "OnDisable", null, false);
+				{
+					if (value) World.Enable(this);
+					else World.Disable(this);
+				}
 			}
 		}
 	}

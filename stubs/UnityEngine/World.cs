@@ -10,8 +10,9 @@ namespace UnityEngine
 	internal static class World
 	{
 		internal static List<GameObject> Objects = new List<GameObject>();
-		internal static HashSet<Component> Awoken = new HashSet<Component>();
-		internal static HashSet<Component> Started = new HashSet<Component>();
+		internal static HashSet<Component> Awoken = new HashSet<Component>(ReferenceEqualityComparer.Instance);
+		internal static HashSet<Component> Started = new HashSet<Component>(ReferenceEqualityComparer.Instance);
+		internal static HashSet<Component> Enabled = new HashSet<Component>(ReferenceEqualityComparer.Instance);
 		internal static List<Coroutine> Routines = new List<Coroutine>();
 		internal static List<Object> PendingDestroy = new List<Object>();
 		internal static string PendingLevel;
@@ -51,24 +52,28 @@ namespace UnityEngine
 			if (c.m_Destroyed || !Awoken.Add(c)) return;
 			if (!(c is MonoBehaviour)) return;
 			Invoke(c, "Awake", null, false);
-			if (((Behaviour)c).enabled && c.gameObject.activeInHierarchy) Invoke(c, "OnEnable", null, false);
+			if (((Behaviour)c).enabled && c.gameObject.activeInHierarchy) Enable(c);
 		}
+
+		// OnEnable and OnDisable, each once per change.
+		internal static void Enable(Component c) { if (Enabled.Add(c)) Invoke(c, "OnEnable", null, false); }
+		internal static void Disable(Component c) { if (Enabled.Remove(c)) Invoke(c, "OnDisable", null, false); }
 
 		// go's activeInHierarchy turned to nowActive: tell it and its children.
 		internal static void ActiveChanged(GameObject go, bool nowActive)
 		{
-			if (nowActive && !go.activeInHierarchy || !nowActive && !go.m_ActiveSelf) return;
+			if (nowActive != go.activeInHierarchy) return;
 			foreach (Component c in go.m_Components.ToArray())
 			{
 				if (!(c is MonoBehaviour mb) || c.m_Destroyed) continue;
 				if (nowActive)
 				{
 					if (!Awoken.Contains(c)) Awaken(c);
-					else if (mb.enabled) Invoke(c, "OnEnable", null, false);
+					else if (mb.enabled) Enable(c);
 				}
 				else
 				{
-					if (Awoken.Contains(c) && mb.enabled) Invoke(c, "OnDisable", null, false);
+					Disable(c);
 					foreach (Coroutine r in Routines) if (r.m_Owner == mb) r.m_Done = true;
 				}
 			}
@@ -149,9 +154,9 @@ namespace UnityEngine
 		static void DestroyComponent(Component c)
 		{
 			if (c.m_Destroyed) return;
-			if (c is MonoBehaviour mb && Awoken.Contains(c))
+			if (c is MonoBehaviour && Awoken.Contains(c))
 			{
-				if (mb.enabled && c.gameObject.activeInHierarchy) Invoke(c, "OnDisable", null, false);
+				Disable(c);
 				Invoke(c, "OnDestroy", null, false);
 			}
 			c.m_Destroyed = true;
@@ -182,7 +187,7 @@ namespace UnityEngine
 
 		internal static GameObject Clone(GameObject src)
 		{
-			Dictionary<object, object> map = new Dictionary<object, object>();
+			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject copy = CloneTree(src, map);
 			copy.name = src.name + "(Clone)";
 			foreach (object o in map.Values) if (o is Component c) Remap(c, map);
@@ -242,7 +247,7 @@ namespace UnityEngine
 				go.m_Destroyed = true;
 				foreach (Component c in go.m_Components) c.m_Destroyed = true;
 			}
-			Objects.Clear(); Awoken.Clear(); Started.Clear(); Routines.Clear(); PendingDestroy.Clear();
+			Objects.Clear(); Awoken.Clear(); Started.Clear(); Enabled.Clear(); Routines.Clear(); PendingDestroy.Clear();
 			PendingLevel = null;
 		}
 	}

@@ -6,14 +6,6 @@ using Xunit;
 // Lobby jobs J2-J6 (3_Lobby: Lobby_Script and the lobby's info scripts).
 public class LobbyTests
 {
-	// Fixes what Random.Range rolls.
-	class Roll : System.Random
-	{
-		readonly int value;
-		public Roll(int value) { this.value = value; }
-		public override int Next(int min, int max) { return value; }
-	}
-
 	public LobbyTests() { Host.Reset(); }
 
 	static GameObject[] Panels(Lobby_Script l)
@@ -98,23 +90,23 @@ public class LobbyTests
 	public void ReviewPromptNeedsFiveClearsALowRollAndNoReviewYet()
 	{
 		DataManager.Instance.gameData.ClearStage = 5;
-		UnityEngine.Random.Source = new Roll(30);
+		UnityEngine.Random.Source = new Scene.Roll(30);
 		Assert.Equal(3, Shown(Scene.Lobby()));
 
 		Host.Reset();
 		DataManager.Instance.gameData.ClearStage = 5;
-		UnityEngine.Random.Source = new Roll(31);
+		UnityEngine.Random.Source = new Scene.Roll(31);
 		Assert.Equal(0, Shown(Scene.Lobby()));
 
 		Host.Reset();
 		DataManager.Instance.gameData.ClearStage = 4;
-		UnityEngine.Random.Source = new Roll(0);
+		UnityEngine.Random.Source = new Scene.Roll(0);
 		Assert.Equal(0, Shown(Scene.Lobby()));
 
 		Host.Reset();
 		PlayerPrefs.SetInt("REVIEW", 1);
 		DataManager.Instance.gameData.ClearStage = 5;
-		UnityEngine.Random.Source = new Roll(0);
+		UnityEngine.Random.Source = new Scene.Roll(0);
 		Assert.Equal(0, Shown(Scene.Lobby()));
 	}
 
@@ -435,7 +427,7 @@ public class LobbyTests
 		RuntimeAnimatorController[] controllers = { new RuntimeAnimatorController(), new RuntimeAnimatorController(), new RuntimeAnimatorController() };
 		Lobby_Cha cha = Scene.Add<Lobby_Cha>(model, c => { c.PlayerAni = Scene.Add<Animator>(model); c.AC = controllers; });
 		TipText tip = Scene.Add<TipText>(model, t => { t.Label_TipText = Scene.Add<UILabel>(model); t.TipTextNumber = 10; });
-		UnityEngine.Random.Source = new Roll(4);
+		UnityEngine.Random.Source = new Scene.Roll(4);
 		Scene.Activate(model);
 		Host.Frame();
 

@@ -102,6 +102,22 @@ static class Scene
 		return Array.FindAll(stars.GetComponent<SetGradeStar>().Sprite_Star, s => s.spriteName == "star_full").Length;
 	}
 
+	// Fixes what Random.Range(int, int) rolls.
+	public class Roll : System.Random
+	{
+		readonly int value;
+		public Roll(int value) { this.value = value; }
+		public override int Next(int min, int max) { return value; }
+	}
+
+	// A contact as the physics engine would report it, to both sides.
+	public static void Touch(Component target, Component other)
+	{
+		Collider2D mine = target.GetComponent<Collider2D>(), theirs = other.GetComponent<Collider2D>();
+		target.SendMessage("OnTriggerEnter2D", theirs, SendMessageOptions.DontRequireReceiver);
+		if (mine != null && other) other.SendMessage("OnTriggerEnter2D", mine, SendMessageOptions.DontRequireReceiver);
+	}
+
 	// A button press as the scene's button sends it, then a frame.
 	public static void Press(Component target, string handler, object arg = null)
 	{

@@ -32,11 +32,11 @@ namespace UnityEngine
 
 		public static void Frames(int count) { for (int i = 0; i < count; i++) Frame(); }
 
-		// Runs frames until that much scaled time has passed.
+		// Runs frames until that much scaled time has passed (a bounded number while time stands still).
 		public static void Wait(float seconds)
 		{
 			float end = Time.time + seconds;
-			while (Time.time < end) Frame();
+			for (int i = 0; Time.time < end && i < 1000000; i++) Frame();
 		}
 
 		public static void PressKey(KeyCode key) { KeysDown.Add(key); Frame(); }

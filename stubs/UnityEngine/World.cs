@@ -123,7 +123,7 @@ namespace UnityEngine
 		static void Each(string message)
 		{
 			foreach (MonoBehaviour mb in Live())
-				if (mb && mb.enabled && mb.gameObject.activeInHierarchy) Invoke(mb, message, null, false);
+				if (mb && mb.enabled && mb.gameObject.activeInHierarchy && Started.Contains(mb)) Invoke(mb, message, null, false);
 		}
 
 		internal static void Frame()

@@ -9,7 +9,7 @@ public class Adpopcon_Script : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	
+		Adpopcorn.rewardEvent += delegate(int reward) { if (this != null) GetGold(reward); };
 	}
 
 	public bool TestMode;

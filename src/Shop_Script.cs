@@ -56,6 +56,7 @@ public class Shop_Script : MonoBehaviour {
 
 		string[] queryItems =  new string[] {"com.cymelix.dnph.gempack1", "com.cymelix.dnph.gempack2", "com.cymelix.dnph.gempack3", "com.cymelix.dnph.gempack4", "com.cymelix.dnph.keypack1", "com.cymelix.dnph.keypack2"};
 		GoogleIAB.queryInventory( queryItems );
+		GoogleIAB.purchaseSucceededEvent += delegate(string sku) { if (this != null) BuySuccess(System.Array.IndexOf(queryItems, sku)); };
 
 
 		FrameManager.instance.SetFrame();

@@ -12,6 +12,7 @@ public class Tapjoy_Script : MonoBehaviour {
 
 	void Start () {
 		Prime31.Tapjoy.init( SdkName, true );
+		Prime31.Tapjoy.getCurrencyBalanceResponseEvent += delegate(int points) { if (this != null) GetGold(points); };
 		StartCoroutine("InitTapjoyADS");
 
 	}

@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads: calls are recorded; an ad is ready once initialized, and a shown video finishes.
+// Stand-in for Unity Ads: calls are recorded; an ad is ready once initialized, and a shown video finishes at the end of the next frame.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -19,7 +19,7 @@ namespace UnityEngine.Advertisements
 		public static void Show(string zoneId, ShowOptions options)
 		{
 			Host.Record("UnityAds Show");
-			if (options != null && options.resultCallback != null) options.resultCallback(ShowResult.Finished);
+			if (options != null && options.resultCallback != null) Host.Post(() => options.resultCallback(ShowResult.Finished));
 		}
 
 		internal static void Reset() { initialized = false; }

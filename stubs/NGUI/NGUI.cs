@@ -40,4 +40,6 @@ public class UICamera : MonoBehaviour
 
 	// Nothing hovers on a touch screen.
 	public static bool IsHighlighted(GameObject go) { return false; }
+
+	internal static void Reset() { currentScheme = ControlScheme.Touch; onSchemeChange = null; }
 }

@@ -91,6 +91,7 @@ namespace UnityEngine
 			Prime31.Tapjoy.Reset();
 			GoogleIAB.Reset();
 			IgaworksUnityPluginAOS.Reset();
+			UICamera.Reset();
 		}
 	}
 }

@@ -3,14 +3,9 @@ using UnityEngine;
 using Xunit;
 
 // Artifact, book and hero jobs J11-J14.
-public class ArtifactTests
+public class ArtifactTests : JobTest
 {
-	public ArtifactTests() { Host.Reset(); }
-
-	static GameData Data { get { return DataManager.Instance.gameData; } }
 	static RefArtifact Artifact(int id) { return DataTableManager.Instance.refArtifact[id]; }
-	static string Text(int id) { return DataTableManager.Instance.GetLanguageData(id); }
-	static bool Recorded(string what) { return Host.Records.Contains(what); }
 
 	// J11
 	static Artipact_Shop ShopScene()
@@ -71,7 +66,7 @@ public class ArtifactTests
 
 		Scene.Press(shop, "BUY_ARTIPACT", 1);
 		Assert.Equal(Text(295), Scene.Message());
-		Assert.Equal(1, EffectManager.instance.GetComponent<AudioSource>().oneShots.Count(c => c == EffectManager.instance.AudioSound_[2]));
+		Assert.Equal(1, Failures());
 		Data.Artifact_Index[59] = 1;
 		Data.s_key = 10;
 		DataManager.Instance.SaveData();

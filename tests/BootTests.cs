@@ -4,10 +4,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class BootTests
+public class BootTests : JobTest
 {
-	public BootTests() { Host.Reset(); }
-
 	[Fact]
 	public void BootLoadsTheFourTables()
 	{
@@ -38,9 +36,9 @@ public class BootTests
 		Scene.Activate(boot);
 		Host.Frame();
 
-		Assert.Equal("Normal", DataTableManager.Instance.GetLanguageData(45));
+		Assert.Equal("Normal", Text(45));
 		PlayerPrefs.SetInt("Language", 1);
-		Assert.Equal("Bo-tong", DataTableManager.Instance.GetLanguageData(45));
+		Assert.Equal("Bo-tong", Text(45));
 	}
 
 	[Fact]

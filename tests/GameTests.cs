@@ -3,13 +3,9 @@ using UnityEngine;
 using Xunit;
 
 // In-game job J17: the game scene as 8_Loading_togame's target holds it.
-public class GameTests
+public class GameTests : JobTest
 {
-	public GameTests() { Host.Reset(); }
-
-	static GameData Data { get { return DataManager.Instance.gameData; } }
 	static PlayerMoveScript Player { get { return PlayerMoveScript.instance; } }
-	static bool Recorded(string what) { return Host.Records.Contains(what); }
 
 	static GameObject Prefab(string name, string tag = "Untagged")
 	{

@@ -5,12 +5,8 @@ using UnityEngine;
 using Xunit;
 
 // Boot, helper and demo jobs: J1 (the rest of boot), J22 visual helpers, J23 demo and debug scripts.
-public class HelperTests
+public class HelperTests : JobTest
 {
-	public HelperTests() { Host.Reset(); }
-
-	static bool Recorded(string what) { return Host.Records.Contains(what); }
-
 	// J1
 	[Fact]
 	public void BootResetsFlagsAndAnUnknownLanguage()

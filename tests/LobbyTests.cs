@@ -4,10 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // Lobby jobs J2-J6 (3_Lobby: Lobby_Script and the lobby's info scripts).
-public class LobbyTests
+public class LobbyTests : JobTest
 {
-	public LobbyTests() { Host.Reset(); }
-
 	static GameObject[] Panels(Lobby_Script l)
 	{
 		return new[] { l.UI_NORMAL, l.UI_OPTION, l.UI_GPC, l.UI_REVIEW, l.UI_EXIT, l.UI_SAVE_INVEN, l.UI_SAVE, l.UI_LOAD, l.UI_LOADING };
@@ -20,7 +18,6 @@ public class LobbyTests
 		return Array.FindIndex(panels, p => p.activeSelf);
 	}
 
-	static bool Recorded(string what) { return Host.Records.Contains(what); }
 
 	// J2
 	[Fact]

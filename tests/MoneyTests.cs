@@ -3,13 +3,8 @@ using UnityEngine;
 using Xunit;
 
 // Money and service jobs J18-J21: gem shop and in-app purchase, free gems, ads, reward log.
-public class MoneyTests
+public class MoneyTests : JobTest
 {
-	public MoneyTests() { Host.Reset(); }
-
-	static GameData Data { get { return DataManager.Instance.gameData; } }
-	static bool Recorded(string what) { return Host.Records.Contains(what); }
-	static int Failures() { return EffectManager.instance.GetComponent<AudioSource>().oneShots.Count(c => c == EffectManager.instance.AudioSound_[2]); }
 	static bool Logged(string what) { return RewardManager.instance.DebugText[0].EndsWith(") " + what) && DebugManager.instance.DebugText[0].EndsWith(") " + what); }
 
 	// Receives FullAD's LoadingReduce as the loading screen would.
@@ -50,7 +45,7 @@ public class MoneyTests
 		Assert.True(Logged("BUY GOLD : +1000"));
 		Assert.Equal("GET 1000 GOLD", Scene.Message());
 		Scene.Press(shop, "GetGold", 1);
-		Assert.Equal(DataTableManager.Instance.GetLanguageData(290), Scene.Message());
+		Assert.Equal(Text(290), Scene.Message());
 		Assert.Equal(1, Failures());
 		Scene.Press(shop, "SelectBtn", 0);
 		Assert.True(shop.UI_SHOP[0].activeSelf && !shop.UI_SHOP[1].activeSelf);

@@ -154,3 +154,14 @@ static class Scene
 		return lobby;
 	}
 }
+
+// What every job test shares: a fresh world, and the saved game, texts, records and sounds a player meets.
+public abstract class JobTest
+{
+	protected JobTest() { Host.Reset(); }
+
+	protected static GameData Data { get { return DataManager.Instance.gameData; } }
+	protected static string Text(int id) { return DataTableManager.Instance.GetLanguageData(id); }
+	protected static bool Recorded(string what) { return Host.Records.Contains(what); }
+	protected static int Failures() { return Array.FindAll(EffectManager.instance.GetComponent<AudioSource>().oneShots.ToArray(), c => c == EffectManager.instance.AudioSound_[2]).Length; }
+}

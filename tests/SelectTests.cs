@@ -3,13 +3,8 @@ using UnityEngine;
 using Xunit;
 
 // Stage select and loading jobs J15-J16.
-public class SelectTests
+public class SelectTests : JobTest
 {
-	public SelectTests() { Host.Reset(); }
-
-	static GameData Data { get { return DataManager.Instance.gameData; } }
-	static string Text(int id) { return DataTableManager.Instance.GetLanguageData(id); }
-
 	// 7_Select with stage buttons 1-3 and dungeon blocks 0-2 on the world map.
 	static SelectMap_New MapScene()
 	{

@@ -3,10 +3,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class StartTests
+public class StartTests : JobTest
 {
-	public StartTests() { Host.Reset(); }
-
 	[Fact]
 	public void SampleInputWalksTheLobby()
 	{

@@ -3,14 +3,8 @@ using UnityEngine;
 using Xunit;
 
 // Weapon and shop jobs J7-J10.
-public class WeaponTests
+public class WeaponTests : JobTest
 {
-	public WeaponTests() { Host.Reset(); }
-
-	static GameData Data { get { return DataManager.Instance.gameData; } }
-	static int Failures() { return EffectManager.instance.GetComponent<AudioSource>().oneShots.Count(c => c == EffectManager.instance.AudioSound_[2]); }
-	static bool Recorded(string what) { return Host.Records.Contains(what); }
-
 	static void Inventory(params int[] weapons)
 	{
 		for (int i = 0; i < weapons.Length; i++) Data.Sword_Index[i] = weapons[i];
@@ -52,7 +46,7 @@ public class WeaponTests
 		Assert.Equal(new[] { "Short Sword", "+0", "10", "1", "10", "100", "30", "WS001" },
 			new[] { w.Label_S_Name.text, w.Label_S_Plus.text, w.Label_S_Damage.text, w.Label_S_Atspeed.text, w.Label_S_Dps.text, w.Label_S_U_Price.text, w.Label_S_S_Price.text, w.Sprite_S_Img.spriteName });
 		Assert.Equal(new[] { "star_full", "star_empty", "star_empty", "star_empty", "star_empty" }, w.Sprite_S_Star.Select(s => s.spriteName));
-		Assert.Equal(DataTableManager.Instance.GetLanguageData(49), w.Label_S_Sp.text);
+		Assert.Equal(Text(49), w.Label_S_Sp.text);
 		Assert.Equal(Color.white, w.Label_S_Sp.color);
 		Assert.True(w.UI_S_SELECTED.activeSelf && !w.BTN_S_SELECT.activeSelf && !w.BTN_S_SELL.activeSelf);
 		Assert.Equal(new[] { "WS001", "WS009", "WS004", "WS006", "WS000" }, Weapon_Database.instance.InvenSwordIcon.Take(5).Select(s => s.spriteName));
@@ -121,7 +115,7 @@ public class WeaponTests
 		Assert.Equal(1, w.FX_UPGRADE.plays);
 		Assert.Null(Scene.Message());
 		Host.Wait(1.05f);
-		Assert.Equal(DataTableManager.Instance.GetLanguageData(287), Scene.Message());
+		Assert.Equal(Text(287), Scene.Message());
 		Assert.Equal((200 + 25 * 2 * 20).ToString(), w.Label_S_U_Price.text);
 
 		Data.Sword_Plus[0] = 9;
@@ -133,7 +127,7 @@ public class WeaponTests
 		DataManager.Instance.SaveData();
 		Host.Wait(1.05f);
 		Scene.Press(w, "toupgrade_sword");
-		Assert.Equal(DataTableManager.Instance.GetLanguageData(288), Scene.Message());
+		Assert.Equal(Text(288), Scene.Message());
 		Assert.Equal(1, Failures());
 	}
 
@@ -186,7 +180,7 @@ public class WeaponTests
 		float[] bonus = DataBaseScript.instance.DataGetAmmo(3, 5);
 		Assert.Equal(Color.green, w.Sprite_AmmoSelect[3].color);
 		Assert.Equal(Color.white, w.Sprite_AmmoSelect[0].color);
-		Assert.Equal(new[] { "+5", DataTableManager.Instance.GetLanguageData(182), "+" + (int)bonus[0], "+" + (int)bonus[1], "+" + (int)bonus[2] + "%", "" + (int)bonus[3] },
+		Assert.Equal(new[] { "+5", Text(182), "+" + (int)bonus[0], "+" + (int)bonus[1], "+" + (int)bonus[2] + "%", "" + (int)bonus[3] },
 			new[] { w.Label_Plus.text, w.Label_ItemName.text, w.Label_A_DF.text, w.Label_A_HP.text, w.Label_A_MF.text, w.Label_UpgradePrice.text });
 		Assert.Equal(new[] { "GL006", "GL006", "AC001" }, new[] { w.Sprite_Armor1.spriteName, w.Sprite_Armor2.spriteName, w.Sprite_Armor_Array[0].spriteName });
 		Scene.Press(w, "SelectAmmo", 0);
@@ -198,7 +192,7 @@ public class WeaponTests
 		Assert.Equal(6, Data.AmmoLv[3]);
 		Assert.Equal(100000 - (int)bonus[3], Data.gold);
 		Assert.Equal(1, w.FX_UPGRADE_ARMOR[3].plays);
-		Assert.Equal(DataTableManager.Instance.GetLanguageData(287), Scene.Message());
+		Assert.Equal(Text(287), Scene.Message());
 		Assert.Equal("[99ff00]" + (int)DataBaseScript.instance.PlayerAbilityGet()[2], w.ALLABILITYOB.GetComponent<PlayerAbility_Set>().Label_Abilty[2].text);
 
 		Data.AmmoLv[3] = 19;
@@ -208,7 +202,7 @@ public class WeaponTests
 		Data.gold = 0;
 		DataManager.Instance.SaveData();
 		Scene.Press(w, "toupgrade");
-		Assert.Equal(DataTableManager.Instance.GetLanguageData(288), Scene.Message());
+		Assert.Equal(Text(288), Scene.Message());
 	}
 
 	// The weapon draw tab of 11_ItemShop.
@@ -261,7 +255,7 @@ public class WeaponTests
 		Assert.True(GameObject.Find("Draw(Clone)") == null);
 		Assert.Equal(0, shop.WS_State);
 		Scene.Press(shop, "BUY_WEAPON_GOLD");
-		Assert.Equal(DataTableManager.Instance.GetLanguageData(288), Scene.Message());
+		Assert.Equal(Text(288), Scene.Message());
 	}
 
 	[Fact]
@@ -285,14 +279,14 @@ public class WeaponTests
 		Assert.Equal(0, Data.Scroll_Rare);
 		Host.Wait(0.85f);
 		Scene.Press(shop, "BUY_WEAPON_SCROLL", 2);
-		Assert.Equal(DataTableManager.Instance.GetLanguageData(293), Scene.Message());
+		Assert.Equal(Text(293), Scene.Message());
 		Scene.Press(shop, "BUY_WEAPON_GEM");
-		Assert.Equal(DataTableManager.Instance.GetLanguageData(290), Scene.Message());
+		Assert.Equal(Text(290), Scene.Message());
 
 		for (int i = 0; i < 60; i++) Data.Sword_Index[i] = 1;
 		DataManager.Instance.SaveData();
 		Scene.Press(shop, "BUY_WEAPON_SCROLL", 0);
-		Assert.Equal(DataTableManager.Instance.GetLanguageData(294), Scene.Message());
+		Assert.Equal(Text(294), Scene.Message());
 		Scene.Press(shop, "toinven");
 		Assert.Equal("5_Weapon", Application.loadedLevelName);
 	}
@@ -323,7 +317,7 @@ public class WeaponTests
 		Data.gem = 250;
 		DataManager.Instance.SaveData();
 		Scene.Press(shop, "BUY_WEAPON_GEM_10X");
-		Assert.Equal(DataTableManager.Instance.GetLanguageData(294), Scene.Message());
+		Assert.Equal(Text(294), Scene.Message());
 	}
 
 	[Fact]
@@ -401,7 +395,7 @@ public class WeaponTests
 
 		Scene.Press(shop, "Potion_Buy");
 		Assert.Equal(1, Data.player_potion);
-		Assert.Equal(DataTableManager.Instance.GetLanguageData(291), Scene.Message());
+		Assert.Equal(Text(291), Scene.Message());
 		Scene.Press(shop, "Potion_Upgrade1");
 		Scene.Press(shop, "Potion_Upgrade2");
 		DataManager.Instance.LoadData();
@@ -412,7 +406,7 @@ public class WeaponTests
 
 		Scene.Press(shop, "Potion_Buy");
 		Assert.Equal(1, Data.player_potion);
-		Assert.Equal(DataTableManager.Instance.GetLanguageData(288), Scene.Message());
+		Assert.Equal(Text(288), Scene.Message());
 
 		Data.gold = 200;
 		DataManager.Instance.SaveData();
@@ -434,7 +428,7 @@ public class WeaponTests
 		Assert.Equal(new[] { 2, 1 }, new[] { Data.Scroll_Normal, Data.Scroll_Magic });
 		Assert.Equal(new[] { "2", "1", "9", "0" }, trade.Label_Scroll.Select(l => l.text));
 		Scene.Press(trade, "BUY_SCROLL", 3);
-		Assert.Equal(DataTableManager.Instance.GetLanguageData(293), Scene.Message());
+		Assert.Equal(Text(293), Scene.Message());
 		Assert.Equal(9, Data.Scroll_Rare);
 	}
 
@@ -454,7 +448,7 @@ public class WeaponTests
 		Mine_Script mine = MineScene();
 		Host.Frame();
 		Scene.Press(mine, "tostart");
-		Assert.True(mine.MinerAni.GetBool("Work") && mine.FX_HIT_STONE.activeSelf);
+		Assert.True(mine.MinerAni.bools["Work"] && mine.FX_HIT_STONE.activeSelf);
 
 		Host.FrameStep = 1f;
 		Host.Wait(51f);
@@ -471,7 +465,7 @@ public class WeaponTests
 		Assert.Equal(10, Data.gem);
 		Assert.Equal("GET 10 GEM", Scene.Message());
 		Assert.Equal(0, PlayerPrefs.GetInt("MineGem"));
-		Assert.False(mine.MinerAni.GetBool("Work"));
+		Assert.False(mine.MinerAni.bools["Work"]);
 		Assert.True(Recorded("Adbrix firstTimeExperience Mine_Get"));
 		Scene.Press(mine, "GetGem");
 		Assert.Equal(10, Data.gem);
@@ -498,7 +492,7 @@ public class WeaponTests
 		Assert.Equal(100, Data.gold);
 		Assert.Equal(40f, MineManager.Instance.GetInterval);
 		Assert.True(Recorded("PlayGameServices unlockAchievement ACHIEVEMENT_ID_13"));
-		Assert.Equal(DataTableManager.Instance.GetLanguageData(287), Scene.Message());
+		Assert.Equal(Text(287), Scene.Message());
 		Assert.True(shop.UI_UPGRADEBTN_SPEED_MAX.activeSelf && !shop.UI_UPGRADEBTN_SPEED.activeSelf);
 
 		Scene.Press(shop, "upgrade_max");
@@ -506,6 +500,6 @@ public class WeaponTests
 		Assert.Equal(11, MineManager.Instance.MaxGetGem);
 		Assert.Equal("Max : 11", shop.Label_NowMax.text);
 		Scene.Press(shop, "upgrade_max");
-		Assert.Equal(DataTableManager.Instance.GetLanguageData(288), Scene.Message());
+		Assert.Equal(Text(288), Scene.Message());
 	}
 }

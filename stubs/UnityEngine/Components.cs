@@ -11,7 +11,6 @@ namespace UnityEngine
 		public RuntimeAnimatorController runtimeAnimatorController;
 
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { return bools.TryGetValue(name, out bool b) && b; }
 		public void SetTrigger(string name) { triggers.Add(name); }
 		internal override void OnCloned() { bools = new Dictionary<string, bool>(bools); triggers = new List<string>(triggers); }
 	}

@@ -58,7 +58,6 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
 		public static void DeleteAll() { Values.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Random
@@ -121,7 +120,7 @@ namespace UnityEngine
 				Collider2D c = go.GetComponent<Collider2D>();
 				if (c == null || !c.enabled) continue;
 				Vector3 p = go.transform.position;
-				if (Mathf.Abs(p.x - origin.x) <= 0.5f && Mathf.Abs(p.y - origin.y) <= 0.5f) { hit.collider = c; break; }
+				if (Math.Abs(p.x - origin.x) <= 0.5f && Math.Abs(p.y - origin.y) <= 0.5f) { hit.collider = c; break; }
 			}
 			return hit;
 		}
@@ -173,7 +172,6 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public static float Abs(float f) { return Math.Abs(f); }
 		public static float PingPong(float t, float length) { float m = t % (2f * length); if (m < 0) m += 2f * length; return length - Math.Abs(m - length); }
 		public static float InverseLerp(float a, float b, float value) { return a == b ? 0f : Math.Clamp((value - a) / (b - a), 0f, 1f); }
 	}
@@ -193,14 +191,11 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0f) { }
-		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static bool operator ==(Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Vector3 v && v == this; }

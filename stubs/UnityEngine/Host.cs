@@ -78,7 +78,7 @@ namespace UnityEngine
 			Time.timeScale = 1f;
 			FrameStep = 1f / 60f;
 			KeysDown.Clear(); MouseDown.Clear(); MouseUp.Clear(); GuiPressed.Clear(); GUI.Labels.Clear();
-			MousePosition = Vector3.zero;
+			MousePosition = new Vector3();
 			Records.Clear();
 			posted.Clear();
 			Random.Source = new System.Random();

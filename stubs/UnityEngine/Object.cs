@@ -185,7 +185,7 @@ namespace UnityEngine
 		internal virtual void OnCloned() { }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform m_Parent;
 		internal List<Transform> m_Children = new List<Transform>();
@@ -214,12 +214,8 @@ namespace UnityEngine
 			set { localPosition = m_Parent == null ? value : value - m_Parent.position; }
 		}
 		public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
-		public int childCount { get { return m_Children.Count; } }
-		public Transform GetChild(int index) { return m_Children[index]; }
-		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 
 		public void Translate(float x, float y, float z) { localPosition += new Vector3(x, y, z); }
-		public void Translate(Vector3 translation) { localPosition += translation; }
 		public void Rotate(Vector3 eulers) { rotation = Quaternion.Euler(rotation.eulerAngles + eulers); }
 
 		internal T[] GetComponentsInChildren<T>(bool includeInactive)

@@ -109,10 +109,13 @@ public class GameTests : JobTest
 		Bimob shot = Clone<Bimob>("Shot");
 		Assert.Equal(Player.DAMAGE, shot.Damage);
 		Scene.Touch(shot, enemy);
+		Assert.Equal("" + Player.DAMAGE, Clone<Text_Damage>("Effect1").Label_Text.text);
+		Assert.True(enemy.Hpbar.transform.localScale.x < 1f);
 		Scene.Touch(Clone<Bimob>("Shot"), enemy);
 		Scene.Touch(Clone<Bimob>("Shot"), enemy);
 		Host.Frame();
 		Assert.Equal(Enemy_Normal.PLAYER_STATE.DEATH, enemy.Player_state);
+		Assert.Contains("death", enemy.EnemyAni.triggers);
 		Assert.False(enemy.GetComponent<Collider2D>().enabled);
 		Gold_mag[] golds = World.Objects.Where(o => o.name == "Gold(Clone)").Select(o => o.GetComponent<Gold_mag>()).ToArray();
 		Assert.Equal(3, golds.Length);
@@ -229,6 +232,12 @@ public class GameTests : JobTest
 		Assert.Equal(hp - (int)(enemy.DAMAGE * (100f / (100 + 2 * Player.DEFENSE))), Player.HP);
 		Host.Wait(0.6f);
 		Assert.True(enemy.AttackTrigger.activeSelf);
+
+		Bimob knock = Scene.Build<Bimob>("Knock", b => { b.BC = Bimob.BulletCase.KNOCKBACK; b.Damage = 5; });
+		int enemyHp = enemy.HP;
+		Scene.Touch(knock, enemy);
+		Assert.Equal(enemyHp - 5, enemy.HP);
+		Assert.Equal(70f, enemy.GetComponent<Rigidbody2D>().force.x);
 
 		Player.UNDEAD = true;
 		Scene.Touch(Enemy().Bimob.GetComponent<Bimob>(), Player);

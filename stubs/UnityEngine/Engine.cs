@@ -64,7 +64,7 @@ namespace UnityEngine
 	{
 		internal static System.Random Source = new System.Random();
 		public static int Range(int min, int max) { return max <= min ? min : Source.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)Source.NextDouble() * (max - min); }
+		public static float Range(float min, float max) { return min + (max - min) * (Source.Next() / (float)(int.MaxValue - 1)); }
 	}
 
 	public static class Debug

@@ -43,7 +43,7 @@ public static class Program
 			+ " s_key " + topLabels[2].text + " g_key " + topLabels[3].text);
 	}
 
-	static TextAsset Table(string file)
+	public static TextAsset Table(string file)
 	{
 		string dir = AppContext.BaseDirectory;
 		while (!File.Exists(Path.Combine(dir, "Game.csproj"))) dir = Path.GetDirectoryName(dir);

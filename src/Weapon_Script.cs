@@ -380,6 +380,7 @@ public class Weapon_Script : MonoBehaviour {
 
         WS_S_SELL_STATE = 0;
         Debug.Log("SELL ITEM");
+
     }
 
     /// <summary>

@@ -28,10 +28,10 @@ public class BootTests : JobTest
 		GameObject boot = Scene.Object("Main");
 		Scene.Add<DataTableManager>(boot, t =>
 		{
-			t.csv = Scene.Table("weapon.csv");
+			t.csv = Program.Table("weapon.csv");
 			t.csv_Language = new TextAsset("id,EN,KO,JP,CN,TI,IN,RU,VI,PO,GE,TU\n45,Normal,Bo-tong,Futsu,Putong,t,i,r,v,p,g,u\n");
-			t.csv_Artifact = Scene.Table("artifact.csv");
-			t.csv_Weapon_Skill = Scene.Table("weapon_skill.csv");
+			t.csv_Artifact = Program.Table("artifact.csv");
+			t.csv_Weapon_Skill = Program.Table("weapon_skill.csv");
 		});
 		Scene.Activate(boot);
 		Host.Frame();

@@ -1,23 +1,11 @@
 // Test helper: builds scenes as the engine would load them (inspector values set before Awake). The boot
 // object and the lobby come from the start program (example/), as the game joins them.
 using System;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 
 static class Scene
 {
-	public static readonly string Root = FindRoot();
-
-	static string FindRoot()
-	{
-		string dir = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(dir, "Game.csproj"))) dir = Path.GetDirectoryName(dir);
-		return dir;
-	}
-
-	public static TextAsset Table(string file) { return new TextAsset(File.ReadAllText(Path.Combine(Root, "data", file))); }
-
 	// An inactive object: add components and set their fields, then Activate.
 	public static GameObject Object(string name)
 	{

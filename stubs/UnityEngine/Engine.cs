@@ -20,9 +20,9 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return Host.MouseUp.Contains(button); }
 	}
 
-	public enum KeyCode { None, Escape, Space, LeftArrow, RightArrow }
+	public enum KeyCode { Escape }
 
-	public enum SystemLanguage { Chinese, English, Japanese, Korean, French, German }
+	public enum SystemLanguage { Chinese, English, Japanese, Korean, French }
 
 	public static class Application
 	{
@@ -50,8 +50,7 @@ namespace UnityEngine
 	{
 		internal static Dictionary<string, object> Values = new Dictionary<string, object>();
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+		public static int GetInt(string key) { return Values.TryGetValue(key, out object v) && v is int i ? i : 0; }
 		public static void SetInt(string key, int value) { Values[key] = value; }
 		public static string GetString(string key) { return Values.TryGetValue(key, out object v) && v is string s ? s : ""; }
 		public static void SetString(string key, string value) { Values[key] = value; }
@@ -126,9 +125,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float m_Seconds;
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
@@ -137,8 +134,8 @@ namespace UnityEngine
 	// No network here: every request completes with an error.
 	public sealed class WWW
 	{
+		readonly string url;
 		public WWW(string url) { this.url = url; }
-		public string url;
 		public string error { get { return "No network: " + url; } }
 		public string text { get { return ""; } }
 		public Texture2D texture { get { return null; } }

@@ -38,8 +38,6 @@ namespace UnityEngine
 		public static void Destroy(Object obj, float t)
 		{
 			if (IsNull(obj)) return;
-			GameObject go = obj as GameObject;
-			if (go == null && obj is Component) go = ((Component)obj).gameObject;
 			float at = Time.time + t;
 			if (obj.m_DestroyAt < 0f || at < obj.m_DestroyAt) obj.m_DestroyAt = at;
 			World.PendingDestroy.Add(obj);
@@ -100,7 +98,6 @@ namespace UnityEngine
 		internal GameObject(bool bare) { }
 
 		public Transform transform { get { return m_Transform; } internal set { m_Transform = value; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return m_ActiveSelf; } }
 		public bool activeInHierarchy
 		{
@@ -122,8 +119,7 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
 			return null;
 		}
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return transform.GetComponentsInChildren<T>(includeInactive); }
+		public T[] GetComponentsInChildren<T>() { return transform.GetComponentsInChildren<T>(); }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -144,7 +140,7 @@ namespace UnityEngine
 			foreach (Component c in m_Components.ToArray())
 			{
 				if (c.m_Destroyed || !(c is MonoBehaviour)) continue;
-				if (World.Invoke(c, methodName, value, true)) received = true;
+				if (World.Invoke(c, methodName, value)) received = true;
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
@@ -176,7 +172,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
-		public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
 		public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { m_GameObject.SendMessage(methodName, options); }
@@ -218,18 +213,18 @@ namespace UnityEngine
 		public void Translate(float x, float y, float z) { localPosition += new Vector3(x, y, z); }
 		public void Rotate(Vector3 eulers) { rotation = Quaternion.Euler(rotation.eulerAngles + eulers); }
 
-		internal T[] GetComponentsInChildren<T>(bool includeInactive)
+		internal T[] GetComponentsInChildren<T>()
 		{
 			List<T> found = new List<T>();
-			Collect(found, includeInactive);
+			Collect(found);
 			return found.ToArray();
 		}
-		void Collect<T>(List<T> found, bool includeInactive)
+		void Collect<T>(List<T> found)
 		{
-			if (!includeInactive && !gameObject.activeInHierarchy) return;
+			if (!gameObject.activeInHierarchy) return;
 			foreach (Component c in gameObject.m_Components)
 				if (c is T t && !c.m_Destroyed) found.Add(t);
-			foreach (Transform child in m_Children) child.Collect(found, includeInactive);
+			foreach (Transform child in m_Children) child.Collect(found);
 		}
 	}
 
@@ -259,17 +254,9 @@ namespace UnityEngine
 		{
 			MethodInfo m = World.FindMethod(GetType(), methodName);
 			object[] args = m.GetParameters().Length == 1 ? new object[] { value } : null;
-			return World.StartRoutine(this, (IEnumerator)m.Invoke(this, args), methodName);
+			return World.StartRoutine(this, (IEnumerator)m.Invoke(this, args));
 		}
-		public Coroutine StartCoroutine(IEnumerator routine) { return World.StartRoutine(this, routine, null); }
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in World.Routines) if (c.m_Owner == this && c.m_Name == methodName) c.m_Done = true;
-		}
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine c in World.Routines) if (c.m_Owner == this) c.m_Done = true;
-		}
+		public Coroutine StartCoroutine(IEnumerator routine) { return World.StartRoutine(this, routine); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -277,11 +264,9 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour m_Owner;
 		internal IEnumerator m_Routine;
-		internal string m_Name;
 		internal bool m_Done;
 		internal float m_WakeAt;
 		internal int m_Frame;
-		internal Coroutine m_Waiting;
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

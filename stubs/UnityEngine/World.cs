@@ -29,7 +29,7 @@ namespace UnityEngine
 		}
 
 		// Calls the message on c; true when c has such a method.
-		internal static bool Invoke(Component c, string name, object value, bool withValue)
+		internal static bool Invoke(Component c, string name, object value)
 		{
 			MethodInfo m = FindMethod(c.GetType(), name);
 			if (m == null) return false;
@@ -43,7 +43,7 @@ namespace UnityEngine
 			object result;
 			try { result = m.Invoke(c, args); }
 			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
-			if (result is IEnumerator routine && c is MonoBehaviour mb) StartRoutine(mb, routine, name);
+			if (result is IEnumerator routine && c is MonoBehaviour mb) StartRoutine(mb, routine);
 			return true;
 		}
 
@@ -51,13 +51,13 @@ namespace UnityEngine
 		{
 			if (c.m_Destroyed || !Awoken.Add(c)) return;
 			if (!(c is MonoBehaviour)) return;
-			Invoke(c, "Awake", null, false);
+			Invoke(c, "Awake", null);
 			if (((Behaviour)c).enabled && c.gameObject.activeInHierarchy) Enable(c);
 		}
 
 		// OnEnable and OnDisable, each once per change.
-		internal static void Enable(Component c) { if (Enabled.Add(c)) Invoke(c, "OnEnable", null, false); }
-		internal static void Disable(Component c) { if (Enabled.Remove(c)) Invoke(c, "OnDisable", null, false); }
+		internal static void Enable(Component c) { if (Enabled.Add(c)) Invoke(c, "OnEnable", null); }
+		internal static void Disable(Component c) { if (Enabled.Remove(c)) Invoke(c, "OnDisable", null); }
 
 		// go's activeInHierarchy turned to nowActive: tell it and its children.
 		internal static void ActiveChanged(GameObject go, bool nowActive)
@@ -80,9 +80,9 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.m_Children.ToArray()) ActiveChanged(child.gameObject, nowActive);
 		}
 
-		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string name)
+		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine { m_Owner = owner, m_Routine = routine, m_Name = name };
+			Coroutine c = new Coroutine { m_Owner = owner, m_Routine = routine };
 			Routines.Add(c);
 			Advance(c);
 			return c;
@@ -93,7 +93,6 @@ namespace UnityEngine
 			if (!c.m_Routine.MoveNext()) { c.m_Done = true; return; }
 			object y = c.m_Routine.Current;
 			c.m_WakeAt = y is WaitForSeconds w ? Time.time + w.m_Seconds : -1f;
-			c.m_Waiting = y as Coroutine;
 			c.m_Frame = FrameCount;
 		}
 
@@ -104,7 +103,6 @@ namespace UnityEngine
 				if (c.m_Done) continue;
 				if (c.m_Owner == null || !c.m_Owner.gameObject.activeInHierarchy) { c.m_Done = true; continue; }
 				if (c.m_Frame == FrameCount || c.m_WakeAt >= 0f && Time.time < c.m_WakeAt) continue;
-				if (c.m_Waiting != null && !c.m_Waiting.m_Done) continue;
 				Advance(c);
 			}
 			Routines.RemoveAll(c => c.m_Done);
@@ -123,14 +121,14 @@ namespace UnityEngine
 		static void Each(string message)
 		{
 			foreach (MonoBehaviour mb in Live())
-				if (mb && mb.enabled && mb.gameObject.activeInHierarchy && Started.Contains(mb)) Invoke(mb, message, null, false);
+				if (mb && mb.enabled && mb.gameObject.activeInHierarchy && Started.Contains(mb)) Invoke(mb, message, null);
 		}
 
 		internal static void Frame()
 		{
 			FrameCount++;
 			foreach (MonoBehaviour mb in Live())
-				if (mb && Started.Add(mb)) Invoke(mb, "Start", null, false);
+				if (mb && Started.Add(mb)) Invoke(mb, "Start", null);
 			Each("Update");
 			RunRoutines();
 			Each("LateUpdate");
@@ -157,7 +155,7 @@ namespace UnityEngine
 			if (c is MonoBehaviour && Awoken.Contains(c))
 			{
 				Disable(c);
-				Invoke(c, "OnDestroy", null, false);
+				Invoke(c, "OnDestroy", null);
 			}
 			c.m_Destroyed = true;
 			Awoken.Remove(c);

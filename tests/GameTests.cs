@@ -299,9 +299,9 @@ public class GameTests : JobTest
 		Assert.Single(World.Objects, o => o.name == "Pot2(Clone)");
 
 		Gold_mag gem = Clone<Gold_mag>("Gem");
-		gem.transform.position = new Vector3(5f, 5f, 0f);
 		Host.Tap(gem.transform.position);
 		Assert.True(gem.magnet && gem.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.DoesNotContain(World.Objects, o => o.name == "Gold(Clone)" && o.GetComponent<Gold_mag>().magnet);
 		Scene.Touch(gem, GameObject.Find("ItemBox").transform);
 		Assert.Equal(1, game.GETGEM);
 

@@ -144,6 +144,10 @@ public class HelperTests : JobTest
 		Host.PressGuiButton("Rotation");
 		Host.PressGuiButton("Gyroscope (Only Mobile)");
 		Assert.Equal(FPTouchControllerNGUI.RotationEnum.Gyroscope, FPTouchControllerNGUI.rotationType);
+		Host.PressGuiButton("Joystick", new Vector2(Screen.width - 100, 130));
+		Host.PressGuiButton("Acceleration (Only Mobile)", new Vector2(100, 180));
+		Assert.Equal(FPTouchControllerNGUI.RotationEnum.Joystick, FPTouchControllerNGUI.rotationType);
+		Assert.Equal(FPTouchControllerNGUI.JoystickEnum.Acceleration, FPTouchControllerNGUI.joystickType);
 		Host.PressGuiButton("Menu");
 		Assert.Equal("Menu", Application.loadedLevelName);
 

@@ -395,7 +395,7 @@ public class WeaponTests : JobTest
 
 		Scene.Press(shop, "Potion_Buy");
 		Assert.Equal(1, Data.player_potion);
-		Assert.Equal(Text(291), Scene.Message());
+		Assert.Equal("Potion bought", Scene.Message());
 		Scene.Press(shop, "Potion_Upgrade1");
 		Scene.Press(shop, "Potion_Upgrade2");
 		DataManager.Instance.LoadData();

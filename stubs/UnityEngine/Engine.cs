@@ -76,7 +76,7 @@ namespace UnityEngine
 	{
 		internal static List<string> Labels = new List<string>();
 
-		public static bool Button(Rect position, string text) { return Host.GuiPressed.Contains(text); }
+		public static bool Button(Rect position, string text) { return Host.GuiPressed.Contains(text) && (Host.GuiPoint == null || position.Contains(Host.GuiPoint.Value)); }
 		public static void Label(Rect position, string text) { Labels.Add(text); }
 		public static void DrawTexture(Rect position, Texture image) { }
 	}
@@ -109,17 +109,19 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		// A collider is hit when its object lies within half a unit of the point.
+		// The collider hit is the one whose object lies nearest the point, within half a unit of it.
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
 		{
 			RaycastHit2D hit = new RaycastHit2D();
+			float best = float.MaxValue;
 			foreach (GameObject go in World.Objects)
 			{
 				if (!go.activeInHierarchy) continue;
 				Collider2D c = go.GetComponent<Collider2D>();
 				if (c == null || !c.enabled) continue;
 				Vector3 p = go.transform.position;
-				if (Math.Abs(p.x - origin.x) <= 0.5f && Math.Abs(p.y - origin.y) <= 0.5f) { hit.collider = c; break; }
+				float dx = p.x - origin.x, dy = p.y - origin.y;
+				if (Math.Abs(dx) <= 0.5f && Math.Abs(dy) <= 0.5f && dx * dx + dy * dy < best) { hit.collider = c; best = dx * dx + dy * dy; }
 			}
 			return hit;
 		}

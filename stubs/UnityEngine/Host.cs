@@ -13,6 +13,7 @@ namespace UnityEngine
 		public static HashSet<int> MouseDown = new HashSet<int>();
 		public static HashSet<int> MouseUp = new HashSet<int>();
 		public static HashSet<string> GuiPressed = new HashSet<string>();
+		public static Vector2? GuiPoint;
 		public static List<string> Records = new List<string>();
 		static List<Action> posted = new List<Action>();
 		public static event Action<string> LevelLoaded;
@@ -27,7 +28,7 @@ namespace UnityEngine
 			posted.Clear();
 			World.Frame();
 			foreach (Action a in due) a();
-			KeysDown.Clear(); MouseDown.Clear(); MouseUp.Clear(); GuiPressed.Clear();
+			KeysDown.Clear(); MouseDown.Clear(); MouseUp.Clear(); GuiPressed.Clear(); GuiPoint = null;
 		}
 
 		public static void Frames(int count) { for (int i = 0; i < count; i++) Frame(); }
@@ -43,7 +44,8 @@ namespace UnityEngine
 
 		public static void Tap(Vector3 position) { MousePosition = position; MouseDown.Add(0); Frame(); }
 
-		public static void PressGuiButton(string text) { GuiPressed.Add(text); Frame(); }
+		// With a point (GUI coordinates), only the button of that caption under the point fires.
+		public static void PressGuiButton(string text, Vector2? at = null) { GuiPressed.Add(text); GuiPoint = at; Frame(); }
 
 		public static IList<string> GuiLabels { get { return GUI.Labels; } }
 
@@ -77,7 +79,7 @@ namespace UnityEngine
 			Time.time = 0f;
 			Time.timeScale = 1f;
 			FrameStep = 1f / 60f;
-			KeysDown.Clear(); MouseDown.Clear(); MouseUp.Clear(); GuiPressed.Clear(); GUI.Labels.Clear();
+			KeysDown.Clear(); MouseDown.Clear(); MouseUp.Clear(); GuiPressed.Clear(); GuiPoint = null; GUI.Labels.Clear();
 			MousePosition = new Vector3();
 			Records.Clear();
 			posted.Clear();

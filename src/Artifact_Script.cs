@@ -277,7 +277,7 @@ public class Artifact_Script : MonoBehaviour
 		else
 		{
 			Btn_Equip.SetActive(true);
-			Btn_Sell.SetActive(true);
+			Btn_Sell.SetActive(Singleton<DataManager>.Instance.gameData.Artifact_Index[Artifact_Numb_State] != 0);
 			Btn_Equiped.SetActive(false);
 			if (Singleton<DataManager>.Instance.gameData.Artifact_Index[Artifact_Numb_State] == 0)
 			{

@@ -59,6 +59,7 @@ public class BTN_ArtifactInBook : MonoBehaviour {
 				OB_DONTHAVE.SetActive(true);
 			}
 			StarOb.SetActive(true);
+			Sprite_Color.gameObject.SetActive(true);
 			int rarity = DataTableManager.Instance.refArtifact[Weapon_num].ITEM_RARITY;
 			StarOb.SendMessage("SetStar",rarity);
 			ACTIVE_BUTTON = true;

@@ -113,7 +113,7 @@ public class BTN_Select_Dun : MonoBehaviour
         else
         {
             Flag_Allclear.SetActive(false);
-            Flag_NotClear.SetActive(false);
+            Flag_NotClear.SetActive(true);
         }
 
     }

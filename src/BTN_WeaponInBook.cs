@@ -63,6 +63,7 @@ public class BTN_WeaponInBook : MonoBehaviour
 				OB_DONTHAVE.SetActive(true);
 			}
 			StarOb.SetActive(true);
+			Sprite_Color.gameObject.SetActive(true);
 			int rarity = DataTableManager.Instance.refWeapon[Weapon_num].ITEM_RARITY;
 			StarOb.SendMessage("SetStar",rarity);
 

@@ -54,14 +54,14 @@ public class Bimob : MonoBehaviour {
                     PlayerMoveScript.instance.Skill_Heal(leech);
                 }
 
-                if (per <= critical)
+                if (per < critical)
                 {
-                    Damage = Damage + (Damage * critdam / 100);
+                    int critDamage = Damage + (Damage * critdam / 100);
                     
-                    other.gameObject.SendMessage("Hit", Damage, SendMessageOptions.DontRequireReceiver);
+                    other.gameObject.SendMessage("Hit", critDamage, SendMessageOptions.DontRequireReceiver);
                     GameObject Impact = Instantiate(EffectManager_Game.instance.Effectob[6], transform.position, transform.rotation) as GameObject;
 
-                    Impact.SendMessage("SetDamage",Damage);
+                    Impact.SendMessage("SetDamage",critDamage);
                 }
                 else
                 {

@@ -258,6 +258,7 @@ public class Enemy_Normal : MonoBehaviour {
 
     void Hit(int Damaged)
     {
+        if (Player_state == PLAYER_STATE.DEATH) return;
         HP = HP - Damaged;
         
         
@@ -296,6 +297,7 @@ public class Enemy_Normal : MonoBehaviour {
 
     void Hit_Knockback(int Damaged)
     {
+        if (Player_state == PLAYER_STATE.DEATH) return;
         HP = HP - Damaged;
         
 

@@ -268,7 +268,7 @@ public class GameScript : MonoBehaviour
 					Singleton<DataManager>.Instance.gameData.gold+=GETGOLD;
 					Singleton<DataManager>.Instance.gameData.gem+=GETGEM;
 
-					int gold_plus2 = GETGOLD/2;
+					int gold_plus2 = PlayerPrefs.GetInt("EVENT1")==1 ? GETGOLD/2 : 0;
 					gold_plus = GETGOLD * PlayerMoveScript.instance.GET_GOLD/100;
 					Singleton<DataManager>.Instance.gameData.gold+=gold_plus;
 					Singleton<DataManager>.Instance.gameData.gold+=gold_plus2;
@@ -364,7 +364,8 @@ public class GameScript : MonoBehaviour
 	}
 
 	void SetStarSprite(int starnum){
-		Singleton<DataManager>.Instance.gameData.stageClear[NowStage] = starnum;
+		if(Difficlut == 0 && starnum > Singleton<DataManager>.Instance.gameData.stageClear[NowStage])
+			Singleton<DataManager>.Instance.gameData.stageClear[NowStage] = starnum;
 		switch(starnum){
 		case 0:
 			Sprite_Star[0].spriteName = "star_empty";

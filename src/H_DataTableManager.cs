@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Text.RegularExpressions;
 
 public class DataTableManager : MonoBehaviour
 {
@@ -174,7 +175,12 @@ public class MADUtils
         for (int i = 1; i < linestr.Length; i++)
         {
             if (linestr[i].Trim().Length == 0) continue;
-            str = linestr[i].Split(',');
+            // A field in double quotes may hold commas; a doubled quote inside it stands for one quote.
+            str = Regex.Split(linestr[i], ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)");
+            for (int j = 0; j < str.Length; j++)
+            {
+                if (str[j].Length > 1 && str[j][0] == '"' && str[j][str[j].Length - 1] == '"') str[j] = str[j].Substring(1, str[j].Length - 2).Replace("\"\"", "\"");
+            }
             addDictionary(str);
         }//for
     }//CSVLoad

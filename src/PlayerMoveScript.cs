@@ -524,7 +524,7 @@ public class PlayerMoveScript : MonoBehaviour {
 
 	private void Hit(int Damaged)
 	{
-		HP -= Damaged;
+		if(!UNDEAD) HP -= Damaged;
 		Hpbar_P.SetActive(true);
 		GetComponent<Rigidbody2D>().AddForce(new Vector2(-30.0f,30.0f));
 

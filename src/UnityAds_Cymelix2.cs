@@ -1,6 +1,6 @@
 /*
  * Lets the player watch a rewarded video in exchange for a free weapon draw from the weapon shop.
- * Start initializes ads and grays the watch button until the readiness coroutine resumes. A
+ * Start initializes ads and grays the watch button until an ad is ready. A
  * finished view calls the shop's ad-purchase method.
  */
 using UnityEngine;
@@ -21,13 +21,13 @@ public class UnityAds_Cymelix2 : MonoBehaviour {
 	}
 
 	IEnumerator LoadADS(){
-		yield return Advertisement.IsReady ();
+		while (!Advertisement.IsReady ()) yield return null;
 		Debug.Log ("ADS_IS_READY");
 	}
 
 	IEnumerator LoadADS_Draw(){
 		Sprite_WatchVideo.color = Color.gray;
-		yield return Advertisement.IsReady ();
+		while (!Advertisement.IsReady ()) yield return null;
 		Sprite_WatchVideo.color = Color.white;
 	}
 
@@ -50,10 +50,10 @@ public class UnityAds_Cymelix2 : MonoBehaviour {
                     ADS_ACTIVE = false;
                     ShowOptions options = new ShowOptions();
                     options.resultCallback = delegate (ShowResult result) {
+                        ADS_ACTIVE = true;
                         if (result.ToString() == "Finished") {
                             EffectManager.instance.AudioPlay(1);
                             Weapon_Shop.instance.BUY_WEAPON_GOLD_UNITYADS();
-                            ADS_ACTIVE = true;
                         }
                     };
                     Advertisement.Show(null, options);

@@ -54,26 +54,26 @@ public class UnityAds_InGame : MonoBehaviour {
 	}
 	IEnumerator LoadADS(){
 		Advertisement.Initialize (AD_ID);
-		yield return Advertisement.IsReady ();
+		while (!Advertisement.IsReady ()) yield return null;
 		Debug.Log ("ADS_IS_READY");
 		FREEGOLDOB.SetActive(true);
 	}
 
 	void ViewViedeo(){
-		// ADS_ACTIVE blocks a second show while one is running. Only a Finished result or the next
+		// ADS_ACTIVE blocks a second show while one is running. Any result of the video or the next
 		// Start sets it back to true.
 		if (ADS_ACTIVE == true) {
 			if (Advertisement.IsReady ()) {
 				ADS_ACTIVE = false;
 				ShowOptions options = new ShowOptions ();
 				options.resultCallback = delegate(ShowResult result){
+					ADS_ACTIVE = true;
 					if (result.ToString () == "Finished") {
 						DataManager.Instance.gameData.gold += GiveGold;
 						DataManager.Instance.SaveData ();
 						FREEGOLBTN.SetActive (false);
 						EffectManager.instance.SystemMessage ("GET " + GiveGold + " GOLD", 1);
 						EffectManager.instance.AudioPlay (1);
-						ADS_ACTIVE = true;
 					}
 				};
 				Advertisement.Show (null, options);

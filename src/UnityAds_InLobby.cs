@@ -21,7 +21,7 @@ public class UnityAds_InLobby : MonoBehaviour {
 	void Start () {
 		ADS_ACTIVE = true;
 		// The offer panel stays hidden unless the roll passes, and even then it appears only when
-		// LoadADS resumes.
+		// LoadADS finds an ad ready.
 		FREEGOLDOB.SetActive (false);
 		RewardSetting ();
 		RandomNumber = Random.Range (0, 100);
@@ -52,18 +52,19 @@ public class UnityAds_InLobby : MonoBehaviour {
 	
 	IEnumerator LoadADS(){
 		Advertisement.Initialize (AD_ID);
-		yield return Advertisement.IsReady ();
+		while (!Advertisement.IsReady ()) yield return null;
 		Debug.Log ("ADS_IS_READY");
 		FREEGOLDOB.SetActive(true);
 	}
 
 	void ViewViedeo(){
-		// Both ad readiness and the ADS_ACTIVE latch must hold. The latch reopens only on a
-		// Finished result.
+		// Both ad readiness and the ADS_ACTIVE latch must hold. The latch reopens on any
+		// result of the video.
 		if (Advertisement.IsReady () && ADS_ACTIVE == true) {
 			ADS_ACTIVE = false;
 			ShowOptions options = new ShowOptions();
 			options.resultCallback = delegate(ShowResult result){
+				ADS_ACTIVE = true;
 				if(result.ToString() == "Finished"){
 					DataManager.Instance.gameData.gem += GiveGem;
 					DataManager.Instance.SaveData();
@@ -72,7 +73,6 @@ public class UnityAds_InLobby : MonoBehaviour {
 					DebugManager.instance.GetData("FREE GEM(VIEW VIDEO) : +" + GiveGem);
 					EffectManager.instance.SystemMessage("GET " + GiveGem + " GEM", 1);
 					EffectManager.instance.AudioPlay(1);
-					ADS_ACTIVE = true;
 				}
 			};
 			Advertisement.Show(null, options);

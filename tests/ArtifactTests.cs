@@ -151,6 +151,8 @@ public class ArtifactTests : JobTest
 		Scene.Press(a, "toright");
 		Scene.Press(Slot(3), "OnClick");
 		Assert.Equal(999, a.Artifact_Numb_State);
+		Scene.Press(a, "SelectArti", 3);
+		Assert.True(a.Btn_Equip.activeSelf && !a.Btn_Sell.activeSelf);
 		Assert.Equal("(2/2)", a.Label_Text_Inven_State.text);
 		Assert.True(a.Btn_Left.activeSelf && !a.Btn_Right.activeSelf);
 

@@ -29,7 +29,7 @@ public class BootTests : JobTest
 		Scene.Add<DataTableManager>(boot, t =>
 		{
 			t.csv = Program.Table("weapon.csv");
-			t.csv_Language = new TextAsset("id,EN,KO,JP,CN,TI,IN,RU,VI,PO,GE,TU\n45,Normal,Bo-tong,Futsu,Putong,t,i,r,v,p,g,u\n");
+			t.csv_Language = new TextAsset("id,EN,KO,JP,CN,TI,IN,RU,VI,PO,GE,TU\n45,Normal,\"Bo-tong, ja\",Futsu,Putong,t,i,r,v,p,g,u\n");
 			t.csv_Artifact = Program.Table("artifact.csv");
 			t.csv_Weapon_Skill = Program.Table("weapon_skill.csv");
 		});
@@ -38,7 +38,9 @@ public class BootTests : JobTest
 
 		Assert.Equal("Normal", Text(45));
 		PlayerPrefs.SetInt("Language", 1);
-		Assert.Equal("Bo-tong", Text(45));
+		Assert.Equal("Bo-tong, ja", Text(45));
+		PlayerPrefs.SetInt("Language", 2);
+		Assert.Equal("Futsu", Text(45));
 	}
 
 	[Fact]

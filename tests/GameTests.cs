@@ -137,7 +137,7 @@ public class GameTests : JobTest
 		Assert.Equal(10, GameScript.Game_State);
 		Assert.True(game.UI_CLEAR.activeSelf && game.UI_BTN_NEXT.activeSelf && !game.UI_NORMAL.activeSelf);
 		DataManager.Instance.LoadData();
-		Assert.Equal(15 + 7, Data.gold);
+		Assert.Equal(15, Data.gold);
 		Assert.Equal(1, Data.ClearStage);
 		Assert.Equal(3, Data.stageClear[1]);
 		Assert.Equal(new[] { "star_full", "star_full", "star_full" }, game.Sprite_Star.Select(s => s.spriteName));
@@ -277,6 +277,9 @@ public class GameTests : JobTest
 		Scene.Press(Player, "skill3");
 		Host.Wait(0.4f);
 		Assert.True(Player.UNDEAD);
+		Scene.Press(Player, "Hit", Player.HP);
+		Assert.Equal(50, Player.HP);
+		Assert.NotEqual(PlayerMoveScript.PLAYER_STATE.DEATH, Player.Player_state);
 		Assert.Same(GameObject.Find("Player_Skill_Pos").transform, Clone<SkillOb_Etc>("Undead").transform.parent);
 		Host.Wait(1.1f);
 		Assert.False(Player.UNDEAD);
@@ -338,6 +341,37 @@ public class GameTests : JobTest
 		DataManager.Instance.LoadData();
 		Assert.Equal(0, Data.gold);
 		Assert.Equal(2, Data.stageClear[1]);
+	}
+
+	static void ReachTheFlag()
+	{
+		Scene.Touch(Player, GameObject.Find("Flag(Clone)").transform);
+		Host.Wait(3.05f);
+		Host.Frame();
+		DataManager.Instance.LoadData();
+	}
+
+	[Fact]
+	public void ClearsKeepTheBestNormalStarsAndPayTheEventBonusInTheEventOnly()
+	{
+		PlayerPrefs.SetInt("Stage", 1);
+		PlayerPrefs.SetInt("EVENT1", 1);
+		Data.stageClear[1] = 3;
+		DataManager.Instance.SaveData();
+		GameScript game = GameScene();
+		game.GETGOLD = 100;
+		Player.HP = Player.Max_HP / 2;
+		ReachTheFlag();
+		Assert.Equal(new[] { 150, 3 }, new[] { Data.gold, Data.stageClear[1] });
+		Assert.True(game.Ob_Event.activeSelf);
+		Assert.Equal(2, game.Sprite_Star.Count(s => s.spriteName == "star_full"));
+
+		Host.Reset();
+		PlayerPrefs.SetInt("Stage", 1);
+		PlayerPrefs.SetInt("difficult", 1);
+		GameScene();
+		ReachTheFlag();
+		Assert.Equal(new[] { 0, 1 }, new[] { Data.stageClear[1], Data.eventClear[1] });
 	}
 
 	[Fact]

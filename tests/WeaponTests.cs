@@ -330,6 +330,11 @@ public class WeaponTests : JobTest
 		Host.Frame();
 		Assert.Equal(Color.white, ads.Sprite_WatchVideo.color);
 
+		UnityEngine.Advertisements.Advertisement.Result = UnityEngine.Advertisements.ShowResult.Skipped;
+		Scene.Press(ads, "ViewViedeo_WeaponDraw");
+		Host.Frame();
+		Assert.Equal(0, Data.Sword_Index[1]);
+		UnityEngine.Advertisements.Advertisement.Result = UnityEngine.Advertisements.ShowResult.Finished;
 		Scene.Press(ads, "ViewViedeo_WeaponDraw");
 		Assert.True(Recorded("UnityAds Show"));
 		Assert.NotEqual(0, Data.Sword_Index[1]);

@@ -37,7 +37,7 @@ public class Map_Generate : MonoBehaviour
 	bool maploaded;
 
 
-	public Map_Generate.StageMap[] MapClass;
+	public StageMap[] MapClass;
 
 	// Use this for initialization
 	void Start ()

@@ -10,7 +10,7 @@ public class Monster_Generate : MonoBehaviour
 	}
 
 	public static Monster_Generate instance;
-	public Monster_Generate.StageMonster[] MonsterClass;
+	public StageMonster[] MonsterClass;
 
 	void Awake(){
 		instance = this;

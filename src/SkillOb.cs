@@ -15,13 +15,13 @@ public class SkillOb : MonoBehaviour
 	public bool WeaponSkill = false;
 
 
-	public SkillOb.BulletCase BC;
+	public BulletCase BC;
 
 	public bool Forward = false;
 
 	private void Start()
 	{
-		UnityEngine.Object.Destroy(base.gameObject, this.DesTime);
+		Destroy(gameObject, DesTime);
 		if(PlayerMoveScript.instance.PlayerOb.transform.localScale.x == 1)
 		{
 			Forward = true;
@@ -34,33 +34,33 @@ public class SkillOb : MonoBehaviour
 	{
 		if(Forward == true)
 		{
-base.transform.Translate(this.Speed * Time.deltaTime, 0f, 0f);
+transform.Translate(Speed * Time.deltaTime, 0f, 0f);
 	
 		}
-		else base.transform.Translate(-this.Speed * Time.deltaTime, 0f, 0f);
+		else transform.Translate(-Speed * Time.deltaTime, 0f, 0f);
 	}
 
 	private void SetDamage(int intdam)
 	{
-		this.Damage = intdam;
+		Damage = intdam;
 		if(WeaponSkill)
 		{
-		this.Damage = intdam;	
+		Damage = intdam;	
 		}
-		else this.Damage = Damage +(int)((float)Damage*AddedDamage);
+		else Damage = Damage +(int)(Damage*AddedDamage);
 		
 	}
 	private void OnTriggerEnter2D(Collider2D other)
 	{
 		if (other.tag == "Enemy")
 		{
-			if (this.BC == SkillOb.BulletCase.NORMAL)
+			if (BC == BulletCase.NORMAL)
 			{
 				other.gameObject.SendMessage("Hit", Damage, SendMessageOptions.DontRequireReceiver);
 				GameObject Damageob = Instantiate(EffectManager_Game.instance.Effectob[5],transform.position,transform.rotation) as GameObject;
 				Damageob.SendMessage("SetDamage",Damage);
 			}
-			else if (this.BC == SkillOb.BulletCase.KNOCKBACK)
+			else if (BC == BulletCase.KNOCKBACK)
 			{
 				other.gameObject.SendMessage("Hit_Knockback", Damage, SendMessageOptions.DontRequireReceiver);
 				GameObject Damageob = Instantiate(EffectManager_Game.instance.Effectob[5],transform.position,transform.rotation) as GameObject;
@@ -69,7 +69,7 @@ base.transform.Translate(this.Speed * Time.deltaTime, 0f, 0f);
 			
 			Instantiate(EffectManager_Game.instance.Effectob[0],transform.position,transform.rotation);
 		}
-		if (other.tag == "Player" && this.BC == SkillOb.BulletCase.ENEMY_NORMAL)
+		if (other.tag == "Player" && BC == BulletCase.ENEMY_NORMAL)
 		{
 			GameObject Damageob = Instantiate(EffectManager_Game.instance.Effectob[2],transform.position,transform.rotation) as GameObject;
 			Damageob.SendMessage("SetDamage",Damage);

@@ -486,52 +486,52 @@ public class DataBaseScript : MonoBehaviour {
 			}
 		case 1: 
 			{ 
-				AT0 = (float)i;
+				AT0 = i;
 				break;
 			}
 		case 2: 
 			{ 
-				AT1 = (float)i;
+				AT1 = i;
 				break;
 			}
 		case 3: 
 			{ 
-				AT2 = (float)i;
+				AT2 = i;
 				break;
 			}
 		case 4: 
 			{ 
-				AT3 = (float)i;
+				AT3 = i;
 				break;
 			}
 		case 5: 
 			{ 
-				AT4 = (float)i;
+				AT4 = i;
 				break;
 			}
 		case 6: 
 			{ 
-				AT5 = (float)i;
+				AT5 = i;
 				break;
 			}
 		case 7: 
 			{ 
-				AT6 = (float)i;
+				AT6 = i;
 				break;
 			}
 		case 8: 
 			{ 
-				AT7 = (float)i;
+				AT7 = i;
 				break;
 			}
 		case 9: 
 			{ 
-				AT8 = (float)i;
+				AT8 = i;
 				break;
 			}
 		case 10: 
 			{ 
-				AT9 = (float)i;
+				AT9 = i;
 				break;
 			}
 		}
@@ -833,7 +833,7 @@ public class DataBaseScript : MonoBehaviour {
 			}
 		case 4: 
 			{ 
-				returnval_ = (int)(get_persent_ + (artilv_)); 
+				returnval_ = get_persent_ + artilv_; 
 				break;
 			}
 		case 5: 

@@ -115,7 +115,7 @@ public class Enemy_Normal : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        if ((int)Player_state != (int)PLAYER_STATE.DEATH)
+        if (Player_state != PLAYER_STATE.DEATH)
         {
             State_();
         }
@@ -124,15 +124,15 @@ public class Enemy_Normal : MonoBehaviour {
 
     void State_()
     {
-        switch ((int)Player_state)
+        switch (Player_state)
         {
-            case (int)PLAYER_STATE.IDLE:
+            case PLAYER_STATE.IDLE:
                 {
                     CheckDis();
                 }
                 break;
 
-            case (int)PLAYER_STATE.MOVE:
+            case PLAYER_STATE.MOVE:
                 {
                     transform.Translate(-1 * MOVE_SPEED*Time.timeScale, 0, 0);
 
@@ -143,7 +143,7 @@ public class Enemy_Normal : MonoBehaviour {
                 }
                 break;
 
-            case (int)PLAYER_STATE.ATTACK:
+            case PLAYER_STATE.ATTACK:
                 {
                     if (IMGTYPE == false)
                     {
@@ -153,7 +153,7 @@ public class Enemy_Normal : MonoBehaviour {
                 }
                 break;
 
-            case (int)PLAYER_STATE.DEATH:
+            case PLAYER_STATE.DEATH:
                 {
                     
                 }
@@ -163,7 +163,7 @@ public class Enemy_Normal : MonoBehaviour {
 
     void Attack()
     {
-        if (Attacking == false && (int)Player_state != (int)PLAYER_STATE.DEATH)
+        if (Attacking == false && Player_state != PLAYER_STATE.DEATH)
         {
             Attacking = true;
             StartCoroutine("ATTACK_");
@@ -184,7 +184,7 @@ public class Enemy_Normal : MonoBehaviour {
 
         float ats_2 = 0.55f * AT_SPEED;
 
-        if ((int)Player_state != (int)PLAYER_STATE.DEATH)
+        if (Player_state != PLAYER_STATE.DEATH)
         {
             GameObject Bimob_instan = Instantiate(Bimob, Bimpos.transform.position, transform.rotation) as GameObject;
 
@@ -195,7 +195,7 @@ public class Enemy_Normal : MonoBehaviour {
         Attacking = false;
         AttackTrigger.SetActive(true);
 
-        if ((int)Player_state != (int)PLAYER_STATE.DEATH)
+        if (Player_state != PLAYER_STATE.DEATH)
         {
             Player_state = PLAYER_STATE.MOVE;
         }
@@ -288,7 +288,7 @@ public class Enemy_Normal : MonoBehaviour {
         }
         else
         {
-            if ((int)Player_state == (int)PLAYER_STATE.IDLE)
+            if (Player_state == PLAYER_STATE.IDLE)
             {
                 Player_state = PLAYER_STATE.MOVE;
             }
@@ -328,7 +328,7 @@ public class Enemy_Normal : MonoBehaviour {
         {
             GetComponent<Rigidbody2D>().AddForce(new Vector2(70, 70)); 
             
-            if ((int)Player_state == (int)PLAYER_STATE.IDLE)
+            if (Player_state == PLAYER_STATE.IDLE)
             {
                 Player_state = PLAYER_STATE.MOVE;
             }

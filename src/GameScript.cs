@@ -155,7 +155,7 @@ public class GameScript : MonoBehaviour
 	}
 
 	void SetUI_HP(){
-		float Bar_Aim = (float)PlayerMoveScript.instance.HP / (float)PlayerMoveScript.instance.Max_HP;
+		float Bar_Aim = (float)PlayerMoveScript.instance.HP / PlayerMoveScript.instance.Max_HP;
 		Bar_Hp.value = Bar_Aim;
 
 		Label_Hp.text = PlayerMoveScript.instance.HP + "/" + PlayerMoveScript.instance.Max_HP;
@@ -348,7 +348,7 @@ public class GameScript : MonoBehaviour
 	}
 
 	void CheckStar(){
-		float i = (float)PlayerMoveScript.instance.HP / (float)PlayerMoveScript.instance.Max_HP;
+		float i = (float)PlayerMoveScript.instance.HP / PlayerMoveScript.instance.Max_HP;
 		int j = (int)(i*100);
 		if(j<10){
 			SetStarSprite(0);

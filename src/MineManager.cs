@@ -56,8 +56,8 @@ public class MineManager : MonoBehaviour
 
         }
 
-        int MineMax = (int)Singleton<DataManager>.Instance.gameData.UpgradeLv[2];
-        int MineSpeed = (int)Singleton<DataManager>.Instance.gameData.UpgradeLv[3];
+        int MineMax = Singleton<DataManager>.Instance.gameData.UpgradeLv[2];
+        int MineSpeed = Singleton<DataManager>.Instance.gameData.UpgradeLv[3];
 
         GetInterval = 60 - (MineSpeed * 2);
         MaxGetGem = MineMax + 10;

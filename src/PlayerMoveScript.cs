@@ -503,7 +503,7 @@ public class PlayerMoveScript : MonoBehaviour {
 
 	private void SetHpBAR()
 	{
-		float hpint  = (float)HP / (float)Max_HP; 
+		float hpint  = (float)HP / Max_HP; 
 		Hpbar.transform.localScale = new Vector3(hpint , 0.5f , 1);
 	}
 

@@ -14,7 +14,7 @@ public class RewardScene : MonoBehaviour {
 		for(int i=0;i<10;i++)
 		{
 			REWARDSTRING[i]=RewardManager.instance.DebugText[i];
-			Label_Reard[i].text=string.Empty+REWARDSTRING[i];
+			Label_Reard[i].text=""+REWARDSTRING[i];
 		}
 	}
 	

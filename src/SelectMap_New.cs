@@ -133,17 +133,17 @@ public class SelectMap_New : MonoBehaviour
         {
             case 0:
                 MaxMap = Singleton<DataManager>.Instance.gameData.ClearStage;
-                Label_Difficult.text = DataTableManager.Instance.GetLanguageData(45) + string.Empty + DataTableManager.Instance.GetLanguageData(203);
+                Label_Difficult.text = DataTableManager.Instance.GetLanguageData(45) + DataTableManager.Instance.GetLanguageData(203);
                 Label_Difficult.color = Color.white;
                 break;
             case 1:
                 MaxMap = Singleton<DataManager>.Instance.gameData.eventClear[1];
-                Label_Difficult.text = DataTableManager.Instance.GetLanguageData(46) + string.Empty + DataTableManager.Instance.GetLanguageData(203);
+                Label_Difficult.text = DataTableManager.Instance.GetLanguageData(46) + DataTableManager.Instance.GetLanguageData(203);
                 Label_Difficult.color = Color.yellow;
                 break;
             case 2:
                 MaxMap = Singleton<DataManager>.Instance.gameData.eventClear[2];
-                Label_Difficult.text = DataTableManager.Instance.GetLanguageData(47) + string.Empty + DataTableManager.Instance.GetLanguageData(203);
+                Label_Difficult.text = DataTableManager.Instance.GetLanguageData(47) + DataTableManager.Instance.GetLanguageData(203);
                 Label_Difficult.color = Color.red;
                 break;
         }

@@ -48,7 +48,7 @@ public class Select_Script : MonoBehaviour {
 			Sprite_DifficultBtn[1].color=Color.white;
 			Sprite_DifficultBtn[2].color=Color.white;
 
-			Label_Difficult.text=DataTableManager.Instance.GetLanguageData(45)+string.Empty+DataTableManager.Instance.GetLanguageData(203);
+			Label_Difficult.text=DataTableManager.Instance.GetLanguageData(45)+DataTableManager.Instance.GetLanguageData(203);
 			Label_Difficult.color=Color.white;
 
 			break;
@@ -57,7 +57,7 @@ public class Select_Script : MonoBehaviour {
 			Sprite_DifficultBtn[1].color=Color.green;
 			Sprite_DifficultBtn[2].color=Color.white;
 
-			Label_Difficult.text=DataTableManager.Instance.GetLanguageData(46)+string.Empty+DataTableManager.Instance.GetLanguageData(203);
+			Label_Difficult.text=DataTableManager.Instance.GetLanguageData(46)+DataTableManager.Instance.GetLanguageData(203);
 			Label_Difficult.color=Color.yellow;
 
 			break;
@@ -66,7 +66,7 @@ public class Select_Script : MonoBehaviour {
 			Sprite_DifficultBtn[1].color=Color.white;
 			Sprite_DifficultBtn[2].color=Color.green;
 
-			Label_Difficult.text=DataTableManager.Instance.GetLanguageData(47)+string.Empty+DataTableManager.Instance.GetLanguageData(203);
+			Label_Difficult.text=DataTableManager.Instance.GetLanguageData(47)+DataTableManager.Instance.GetLanguageData(203);
 			Label_Difficult.color=Color.red;
 
 			break;

@@ -179,7 +179,7 @@ public class Shop_Script : MonoBehaviour {
 			else
 			{
 				EffectManager.instance.AudioPlay(2);
-				string message=string.Empty+DataTableManager.Instance.GetLanguageData(290);
+				string message=""+DataTableManager.Instance.GetLanguageData(290);
 				EffectManager.instance.SystemMessage(message,6);
 			}
 		break;
@@ -198,7 +198,7 @@ public class Shop_Script : MonoBehaviour {
 			else
 			{
 				EffectManager.instance.AudioPlay(2);
-				string message=string.Empty+DataTableManager.Instance.GetLanguageData(290);
+				string message=""+DataTableManager.Instance.GetLanguageData(290);
 				EffectManager.instance.SystemMessage(message,6);
 			}
 
@@ -218,7 +218,7 @@ public class Shop_Script : MonoBehaviour {
 			else
 			{
 				EffectManager.instance.AudioPlay(2);
-				string message=string.Empty+DataTableManager.Instance.GetLanguageData(290);
+				string message=""+DataTableManager.Instance.GetLanguageData(290);
 				EffectManager.instance.SystemMessage(message,6);
 			}
 
@@ -238,7 +238,7 @@ public class Shop_Script : MonoBehaviour {
 			else
 			{
 				EffectManager.instance.AudioPlay(2);
-				string message=string.Empty+DataTableManager.Instance.GetLanguageData(290);
+				string message=""+DataTableManager.Instance.GetLanguageData(290);
 				EffectManager.instance.SystemMessage(message,6);
 			}
 		break;

@@ -12,10 +12,10 @@ public class Shop_Scroll_Trans : MonoBehaviour {
 
 	void SetUISCROLL()
 	{
-		Label_Scroll[0].text=string.Empty+Singleton<DataManager>.Instance.gameData.Scroll_Normal;
-		Label_Scroll[1].text=string.Empty+Singleton<DataManager>.Instance.gameData.Scroll_Magic;
-		Label_Scroll[2].text=string.Empty+Singleton<DataManager>.Instance.gameData.Scroll_Rare;
-		Label_Scroll[3].text=string.Empty+Singleton<DataManager>.Instance.gameData.Scroll_Unique;
+		Label_Scroll[0].text=""+Singleton<DataManager>.Instance.gameData.Scroll_Normal;
+		Label_Scroll[1].text=""+Singleton<DataManager>.Instance.gameData.Scroll_Magic;
+		Label_Scroll[2].text=""+Singleton<DataManager>.Instance.gameData.Scroll_Rare;
+		Label_Scroll[3].text=""+Singleton<DataManager>.Instance.gameData.Scroll_Unique;
 
 	}
 
@@ -46,7 +46,7 @@ public class Shop_Scroll_Trans : MonoBehaviour {
 			else
 			{
 				EffectManager.instance.AudioPlay(2);
-				string message=string.Empty+DataTableManager.Instance.GetLanguageData(293);
+				string message=""+DataTableManager.Instance.GetLanguageData(293);
 				EffectManager.instance.SystemMessage(message,6);
 			}
 			break;
@@ -64,7 +64,7 @@ public class Shop_Scroll_Trans : MonoBehaviour {
 			else
 			{
 				EffectManager.instance.AudioPlay(2);
-				string message=string.Empty+DataTableManager.Instance.GetLanguageData(293);
+				string message=""+DataTableManager.Instance.GetLanguageData(293);
 				EffectManager.instance.SystemMessage(message,6);
 			}
 			break;
@@ -82,7 +82,7 @@ public class Shop_Scroll_Trans : MonoBehaviour {
 			else
 			{
 				EffectManager.instance.AudioPlay(2);
-				string message=string.Empty+DataTableManager.Instance.GetLanguageData(293);
+				string message=""+DataTableManager.Instance.GetLanguageData(293);
 				EffectManager.instance.SystemMessage(message,6);
 			}
 			break;

@@ -16,7 +16,7 @@ public class Store_Tracking : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		IgaworksUnityPluginAOS.Adbrix.firstTimeExperience(string.Empty+Store_Infor);
+		IgaworksUnityPluginAOS.Adbrix.firstTimeExperience(""+Store_Infor);
 	}
 
 

@@ -17,9 +17,9 @@ public class UI_TOPFORM : MonoBehaviour {
 	}
 
 	void SetUI(){
-        LABEL_GOLD.text = string.Empty + DataManager.Instance.gameData.gold;
-        LABEL_GEM.text = string.Empty + DataManager.Instance.gameData.gem;
-        LABEL_S_KEY.text = string.Empty + DataManager.Instance.gameData.s_key;
-        LABEL_G_KEY.text = string.Empty + DataManager.Instance.gameData.g_key;
+        LABEL_GOLD.text = "" + DataManager.Instance.gameData.gold;
+        LABEL_GEM.text = "" + DataManager.Instance.gameData.gem;
+        LABEL_S_KEY.text = "" + DataManager.Instance.gameData.s_key;
+        LABEL_G_KEY.text = "" + DataManager.Instance.gameData.g_key;
 	}
 }

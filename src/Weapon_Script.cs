@@ -328,7 +328,7 @@ public class Weapon_Script : MonoBehaviour {
         {
             EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 
-            string out_text = string.Empty + DataTableManager.Instance.GetLanguageData(288);
+            string out_text = "" + DataTableManager.Instance.GetLanguageData(288);
             EffectManager.instance.SystemMessage(out_text, 6);
         }
     }
@@ -454,19 +454,19 @@ public class Weapon_Script : MonoBehaviour {
 		// Grade 1 sells for 30, grade 2 for 230 and grade 3 for 30 + 4·200 = 830.
 		Price_Sell = 30 + (ins_grade-1) * (ins_grade-1) * 200;
 
-        Label_S_Name.text = string.Empty + ins_name;
+        Label_S_Name.text = "" + ins_name;
         Label_S_Plus.text = "+" + ins_plus;
-        Label_S_Damage.text = string.Empty + ins_damage;
-        Label_S_Atspeed.text = string.Empty + ins_speed;
+        Label_S_Damage.text = "" + ins_damage;
+        Label_S_Atspeed.text = "" + ins_speed;
 
-        Label_S_U_Damage_.text = string.Empty + ins_damage;
+        Label_S_U_Damage_.text = "" + ins_damage;
         // The "after upgrade" damage is looked up at plus + 1 for the same weapon number.
-        Label_S_U_Damage_up.text = string.Empty + DataTableManager.Instance.GetWeaponData(ins_plus+1, ins_num)[0];
-        Label_S_U_Price.text = string.Empty + Price_Upgrade;
+        Label_S_U_Damage_up.text = "" + DataTableManager.Instance.GetWeaponData(ins_plus+1, ins_num)[0];
+        Label_S_U_Price.text = "" + Price_Upgrade;
 
 
         int item_type = DataTableManager.Instance.refWeapon[ins_num].ITME_TYPE;
-        Label_S_Sp.text = string.Empty + DataBaseScript.instance.Dataget_WeaponSpeacialText(item_type);
+        Label_S_Sp.text = "" + DataBaseScript.instance.Dataget_WeaponSpeacialText(item_type);
 
         // Item types 0 and 1 get white special text; every other type gets yellow.
         if(item_type == 0 || item_type == 1){
@@ -479,15 +479,15 @@ public class Weapon_Script : MonoBehaviour {
 
 
         
-        Label_S_S_Price.text = string.Empty + Price_Sell;
-        Label_S_S_Name.text = string.Empty + ins_name;
+        Label_S_S_Price.text = "" + Price_Sell;
+        Label_S_S_Name.text = "" + ins_name;
         Label_S_S_Plus.text = "+" + ins_plus;
-        Label_S_S_Damage.text = string.Empty + ins_damage;
-        Label_S_S_Atspeed.text = string.Empty + ins_speed;
+        Label_S_S_Damage.text = "" + ins_damage;
+        Label_S_S_Atspeed.text = "" + ins_speed;
 
 
         // Damage divided by speed, truncated to an int. For example, 50 and 0.5 give 100.
-        Label_S_Dps.text = string.Empty + (int)(ins_damage / ins_speed);
+        Label_S_Dps.text = "" + (int)(ins_damage / ins_speed);
         Dps_Int = (int)(ins_damage / ins_speed);
 
         int spriteStarInt = DataTableManager.Instance.refWeapon[ins_num].ITEM_RARITY;
@@ -595,7 +595,7 @@ public class Weapon_Script : MonoBehaviour {
         Sprite_AmmoSelect[Ammo_State].color = Color.green;
 
         Label_Plus.text = "+" + Ammo_Lv[Ammo_State];
-        Label_ItemName.text = string.Empty + DataBaseScript.instance.DataGetAmmoName(Ammo_State);
+        Label_ItemName.text = "" + DataBaseScript.instance.DataGetAmmoName(Ammo_State);
 
         float[] data = DataBaseScript.instance.DataGetAmmo(Ammo_State, Ammo_Lv[Ammo_State]);
 
@@ -605,7 +605,7 @@ public class Weapon_Script : MonoBehaviour {
 
         Upgrade_Price = (int)data[3];
 
-        Label_UpgradePrice.text = string.Empty + Upgrade_Price;
+        Label_UpgradePrice.text = "" + Upgrade_Price;
 
         ArmorImgSet();
 
@@ -645,7 +645,7 @@ public class Weapon_Script : MonoBehaviour {
                 }
                 else if(Max_SpriteImg[i] >= 100 && Max_SpriteImg[i] < 1000)
                 {
-                    img_conv[i] = string.Empty + Max_SpriteImg[i].ToString();
+                    img_conv[i] = Max_SpriteImg[i].ToString();
                 }
 
             }
@@ -661,7 +661,7 @@ public class Weapon_Script : MonoBehaviour {
                 }
                 else if(Data_num >= 100 && Data_num < 1000)
                 {
-                    img_conv[i] = string.Empty + Data_num.ToString();
+                    img_conv[i] = Data_num.ToString();
                 }
             }            
         }
@@ -703,7 +703,7 @@ public class Weapon_Script : MonoBehaviour {
             }
             else if(Max_SpriteImg[Ammo_State] >= 100 && Max_SpriteImg[Ammo_State] < 1000)
             {
-                max_img_conv = string.Empty + Max_SpriteImg[Ammo_State].ToString();
+                max_img_conv = Max_SpriteImg[Ammo_State].ToString();
             }
 
             // Substring(0, 2) keeps the two-letter piece code and adds the padded image number.
@@ -725,7 +725,7 @@ public class Weapon_Script : MonoBehaviour {
             }
             else if(armor_instance_num >= 100 && armor_instance_num < 1000)
             {
-                next_img_conv = string.Empty + armor_instance_num.ToString();
+                next_img_conv = armor_instance_num.ToString();
             }
 
             Sprite_Armor2.spriteName = Sprite_AHead[Ammo_State].Substring(0, 2) + next_img_conv;
@@ -761,7 +761,7 @@ public class Weapon_Script : MonoBehaviour {
             ALLABILITYOB.SendMessage("CalAbilty", SendMessageOptions.DontRequireReceiver);
 
 
-            string out_text = string.Empty + DataTableManager.Instance.GetLanguageData(287);
+            string out_text = "" + DataTableManager.Instance.GetLanguageData(287);
             EffectManager.instance.SystemMessage(out_text, 7);
 
             // Plays the effect for the upgraded piece. FX_UPGRADE_ARMOR needs an entry for every
@@ -770,7 +770,7 @@ public class Weapon_Script : MonoBehaviour {
         }
         else
         {
-            string out_text = string.Empty + DataTableManager.Instance.GetLanguageData(288);
+            string out_text = "" + DataTableManager.Instance.GetLanguageData(288);
             EffectManager.instance.SystemMessage(out_text, 6);
             EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
         }
@@ -977,7 +977,7 @@ public class Weapon_Script : MonoBehaviour {
 
             EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 
-            string out_text = string.Empty + DataTableManager.Instance.GetLanguageData(287);
+            string out_text = "" + DataTableManager.Instance.GetLanguageData(287);
             EffectManager.instance.SystemMessage(out_text, 7);
             UpgradeBool = true;
             

@@ -25,7 +25,7 @@ public class Adpopcon_Script : MonoBehaviour {
 			DataManager.Instance.SaveData();
 			RewardManager.instance.GetData("FREE GEM : +" + getgoldint);
 			DebugManager.instance.GetData("FREE GEM : +" + getgoldint);
-			EffectManager.instance.AudioPlay (1);
+			EffectManager.instance.AudioPlay (AUDIO.BUTTON_1);
 			EffectManager.instance.SystemMessage("GET " + getgoldint + " GEM", 1);
 		}
 	}

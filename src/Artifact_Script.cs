@@ -327,7 +327,7 @@ public class Artifact_Script : MonoBehaviour
 	{
 		// The argument is the num sent by an inventory slot button. That index is then used to
 		// read Artifact_Index and Artifact_Lv.
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Artifact_Numb_State = Arti_num_;
 		SetUI_Arti();
 	}
@@ -335,7 +335,7 @@ public class Artifact_Script : MonoBehaviour
 	// Select Top button num
 	void tochangetop (int j)
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		// Changing the top slot returns to page 0 and to the equipped view.
 		Artifact_1_State = j;
 		Artifact_Inven_State = 0;
@@ -346,7 +346,7 @@ public class Artifact_Script : MonoBehaviour
 	// Artifact Sell
 	void tosell ()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Artifact_State = 1;
 		SetUI();
 	}
@@ -357,7 +357,7 @@ public class Artifact_Script : MonoBehaviour
 		// Reloads first, so the removal and the gold are applied to the stored data and then saved
 		// together.
 		Singleton<DataManager>.Instance.LoadData();
-		EffectManager.instance.AudioPlay(1);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 		// Must come before Artifact_Numb_State is reset, because the shift starts from that field.
 		CheckArray_Inventory_Delete(Artifact_Numb_State);
 		Artifact_Numb_State = 999;
@@ -373,7 +373,7 @@ public class Artifact_Script : MonoBehaviour
 	void tobreak ()
 	{
 		Singleton<DataManager>.Instance.LoadData();
-		EffectManager.instance.AudioPlay(4);
+		EffectManager.instance.AudioPlay(AUDIO.SOUND_CHECK);
 		int Arti_id_ = Singleton<DataManager>.Instance.gameData.Artifact_Index[Artifact_Numb_State];
 		// The key reward depends only on rarity. DataGet_Key_Break returns silver keys at index 0
 		// and gold keys at index 1.
@@ -394,7 +394,7 @@ public class Artifact_Script : MonoBehaviour
 
 	void tox ()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Artifact_State = 0;
 		SetUI();
 	}
@@ -415,14 +415,14 @@ public class Artifact_Script : MonoBehaviour
 			Singleton<DataManager>.Instance.SaveData();
 			// Redrawing recomputes Price_Upgrade for the new level and rechecks the level cap.
 			SetUI_Arti();
-			EffectManager.instance.AudioPlay(1);
+			EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 			string m_S = "" + DataTableManager.Instance.GetLanguageData(287);
 			EffectManager.instance.SystemMessage(m_S,7);
 			FX_UPGRADE.Play();
 		}
 		else
 		{
-			EffectManager.instance.AudioPlay(2);
+			EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 			string m_S = "" + DataTableManager.Instance.GetLanguageData(295);
 			EffectManager.instance.SystemMessage(m_S,6);
 		}
@@ -430,14 +430,14 @@ public class Artifact_Script : MonoBehaviour
 
 	void toright ()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Artifact_Inven_State ++;
 		SetUI_Arti();
 	}
 
 	void toleft ()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Artifact_Inven_State --;
 		SetUI_Arti();
 	}
@@ -445,7 +445,7 @@ public class Artifact_Script : MonoBehaviour
 	void toequip ()
 	{
 		Singleton<DataManager>.Instance.LoadData();
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		// Swaps the equipped item of the top slot with the selected inventory entry, levels
 		// included.
 		int temp_numb = Singleton<DataManager>.Instance.gameData.Artifact_Inven[Artifact_1_State];
@@ -483,7 +483,7 @@ public class Artifact_Script : MonoBehaviour
 
 	void tobook ()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		// Leaves this screen by loading the scene named "13_Book".
 		Application.LoadLevel("13_Book");
 	}

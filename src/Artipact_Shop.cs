@@ -103,7 +103,7 @@ public class Artipact_Shop : MonoBehaviour
                 }
                 else
                 {
-                    EffectManager.instance.AudioPlay(2);
+                    EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
                     string errors = "" + DataTableManager.Instance.GetLanguageData(294);
                     EffectManager.instance.SystemMessage(errors, 6);
 
@@ -111,7 +111,7 @@ public class Artipact_Shop : MonoBehaviour
             }
             else
             {
-                EffectManager.instance.AudioPlay(2);
+                EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 
                 string errors = "" + DataTableManager.Instance.GetLanguageData(295);
                 EffectManager.instance.SystemMessage(errors, 6);
@@ -154,7 +154,7 @@ public class Artipact_Shop : MonoBehaviour
                 else
                 {
 
-                    EffectManager.instance.AudioPlay(2);
+                    EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
                     string errors = "" + DataTableManager.Instance.GetLanguageData(294);
                     EffectManager.instance.SystemMessage(errors, 6);
 
@@ -163,7 +163,7 @@ public class Artipact_Shop : MonoBehaviour
             }
             else
             {
-                EffectManager.instance.AudioPlay(2);
+                EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 
                 string errors = "" + DataTableManager.Instance.GetLanguageData(295);
                 EffectManager.instance.SystemMessage(errors, 6);
@@ -175,7 +175,7 @@ public class Artipact_Shop : MonoBehaviour
     {
         if (Artipack_State == 0)
         {
-            EffectManager.instance.AudioPlay(0);
+            EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
             Application.LoadLevel("12_Artifact");
         }
     }

@@ -147,14 +147,14 @@ public class Book_Script : MonoBehaviour {
 	{
 		if(Book_State == 0)
 		{
-			EffectManager.instance.AudioPlay(0);
+			EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 			SelectedWeaponNum = getnum_;
 			SetUI_T();
 			SetUI_WeaponInfor();
 		}
 		else if(Book_State == 1)
 		{
-			EffectManager.instance.AudioPlay(0);
+			EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 			SelectedArtifactNum = getnum_;
 			SetUI_T();
 			SetUI_ArtifactInfor();
@@ -164,7 +164,7 @@ public class Book_Script : MonoBehaviour {
 	{
 		if(WeaponState< UI_INVEN_WEAPON.Length-1)
 		{
-			EffectManager.instance.AudioPlay(0);
+			EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 			WeaponState++;
 			SetUI_InvenWeapon();
 		}
@@ -175,7 +175,7 @@ public class Book_Script : MonoBehaviour {
 	{
 		if(WeaponState > 0)
 		{
-			EffectManager.instance.AudioPlay(0);
+			EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 			WeaponState--;
 			SetUI_InvenWeapon();
 		}
@@ -185,7 +185,7 @@ public class Book_Script : MonoBehaviour {
 	{
 		if(ArtifactState< UI_INVEN_ARTIFACT.Length-1)
 		{
-			EffectManager.instance.AudioPlay(0);
+			EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 			ArtifactState++;
 			SetUI_InvenArtifact();
 		}
@@ -194,7 +194,7 @@ public class Book_Script : MonoBehaviour {
 	{
 		if(ArtifactState > 0)
 		{
-			EffectManager.instance.AudioPlay(0);
+			EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 			ArtifactState--;
 			SetUI_InvenArtifact();
 		}
@@ -232,7 +232,7 @@ public class Book_Script : MonoBehaviour {
 
 	void Btn_T(int tnum_)
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Book_State = tnum_;
 		SetUI_T();
 	}

@@ -35,7 +35,7 @@ public class Button_ToItemShop : MonoBehaviour {
             PlayerPrefs.SetInt("ITEMSHOP", 4);
             break;
 		}
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Application.LoadLevel("11_ItemShop");
 	}
 

@@ -8,7 +8,7 @@ public class Button_ToScene : MonoBehaviour {
 	public string NEXTSCENE;
 
 	void OnClick(){
-		EffectManager.instance.AudioPlay (0);
+		EffectManager.instance.AudioPlay (AUDIO.BUTTON_0);
 		Application.LoadLevel (NEXTSCENE);
 	}
 

@@ -36,7 +36,7 @@ public class Button_ToShop : MonoBehaviour {
                 PlayerPrefs.SetInt("SHOP", 4);
                 break;
         }
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
         Application.LoadLevel("4_Shop");
 	}
 }

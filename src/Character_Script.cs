@@ -116,7 +116,7 @@ public class Character_Script : MonoBehaviour {
 
 	void SetChar( int  charnum  )//Btn_SamlpeScript
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		SelectedChar = charnum;
 		Playerob.SendMessage("SetChar",charnum,SendMessageOptions.DontRequireReceiver);
 		SETUI();
@@ -124,7 +124,7 @@ public class Character_Script : MonoBehaviour {
 
 	void Select()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		PlayerPrefs.SetInt("Character",SelectedChar);
 		SETUI();
 	}
@@ -140,7 +140,7 @@ public class Character_Script : MonoBehaviour {
 			Singleton<DataManager>.Instance.gameData.CharHave[SelectedChar]=true;
 			Singleton<DataManager>.Instance.SaveData();
 			SETUI();
-			EffectManager.instance.AudioPlay(1);
+			EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 			string temp_systemmessage = ""+DataTableManager.Instance.GetLanguageData(289);
 			EffectManager.instance.SystemMessage(temp_systemmessage,7);
 			
@@ -148,7 +148,7 @@ public class Character_Script : MonoBehaviour {
 		}
 		else
 		{
-			EffectManager.instance.AudioPlay(2);
+			EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 			//시스템 메세지
 			string temp_systemmessage = ""+DataTableManager.Instance.GetLanguageData(290);
 			EffectManager.instance.SystemMessage(temp_systemmessage,6);

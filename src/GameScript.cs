@@ -393,20 +393,20 @@ public class GameScript : MonoBehaviour
 	}
 
 	void topause(){
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Time.timeScale = 0;
 		Game_State = 1;
 	}
 
 	void tomain(){
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		SaveData_Potion();
 		FullAD_InGame_LORVOMEX.instance.ShowAds();
 		Application.LoadLevel("9_Loading_tolobby");
 	}
 
 	void toresume(){
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Time.timeScale = 1;
 		Game_State = 0;
 		if(PlayerMoveScript.instance.Move2X == true){
@@ -417,14 +417,14 @@ public class GameScript : MonoBehaviour
 	}
 
 	void torestart(){
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		SaveData_Potion();
 		FullAD_InGame_LORVOMEX.instance.ShowAds();
 		Application.LoadLevel("8_Loading_togame");
 	}
 
 	void toshop(){
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		SaveData_Potion();
 		PlayerPrefs.SetInt("bgm",0);
 		BGM_MANAGER.instance.SetBgm();
@@ -433,7 +433,7 @@ public class GameScript : MonoBehaviour
 	}
 
 	void tonext(){
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		SaveData_Potion();
 		PlayerPrefs.SetInt("Stage",NowStage+1);
 		FullAD_InGame_LORVOMEX.instance.ShowAds();

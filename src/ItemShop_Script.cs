@@ -100,7 +100,7 @@ public class ItemShop_Script : MonoBehaviour {
     {
         if (Weapon_Shop.instance.WS_State == 0)
         {
-            EffectManager.instance.AudioPlay(0);
+            EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
             IS_State = i;
             SetUI();
         }

@@ -402,7 +402,7 @@ public class Lobby_Script : MonoBehaviour {
 	void Btn_Lobby_(int i)
 	{
 		
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		
 		Lobby_State = i;
 	}
@@ -410,19 +410,19 @@ public class Lobby_Script : MonoBehaviour {
 	
 	void toweapon()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Application.LoadLevel("5_Weapon");
 	}
 	
 	void tochar()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Application.LoadLevel("6_Character");
 	}
 	
 	void toitemshop()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		// Stored before the load, so the value is already in PlayerPrefs when the shop scene
 		// starts.
 		PlayerPrefs.SetInt("ITEMSHOP",2);
@@ -431,7 +431,7 @@ public class Lobby_Script : MonoBehaviour {
 	
 	void tomine()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Application.LoadLevel("10_Mine");
 	}
 	
@@ -439,7 +439,7 @@ public class Lobby_Script : MonoBehaviour {
 	{
 		
 		
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Application.LoadLevel("7_Select");
 	}
 
@@ -451,7 +451,7 @@ public class Lobby_Script : MonoBehaviour {
 	{
 		// 화살표 비활성화상태면 넘어가지 않기
 		if(Infor_State == 0){
-			EffectManager.instance.AudioPlay(0);
+			EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 			Application.LoadLevel("7_Select");
 		}else{
 			
@@ -462,7 +462,7 @@ public class Lobby_Script : MonoBehaviour {
 	
 	void tofacebook()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Application.OpenURL(URL_FACEBOOK);
 		
 	}
@@ -472,7 +472,7 @@ public class Lobby_Script : MonoBehaviour {
 	/// </summary>
 	void tocommu()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		
 		if(PlayerPrefs.GetInt("Language") == 1)// 한국어인 경우
 		{
@@ -488,7 +488,7 @@ public class Lobby_Script : MonoBehaviour {
 	/// </summary>
 	void tonaver()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		
 		if(PlayerPrefs.GetInt("Language") == 1)// 한국어인 경우
 		{
@@ -500,7 +500,7 @@ public class Lobby_Script : MonoBehaviour {
 	
 	void toreview()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Application.OpenURL(URL_REVIEW);		
 		// Marks the review as done, so CheckReview stops offering the prompt.
 		PlayerPrefs.SetInt("REVIEW",1);
@@ -508,7 +508,7 @@ public class Lobby_Script : MonoBehaviour {
 	
 	void tox()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Lobby_State = 0;
 	}
 	
@@ -517,7 +517,7 @@ public class Lobby_Script : MonoBehaviour {
 		
 		// Declining also sets REVIEW, unlike plain tox, so the prompt is never offered again.
 		PlayerPrefs.SetInt("REVIEW",1);
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Lobby_State = 0;
 	}
 	
@@ -543,7 +543,7 @@ public class Lobby_Script : MonoBehaviour {
 		}else{
 			Prime31.PlayGameServices.authenticate();
 		}
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		
 	}
 	
@@ -556,7 +556,7 @@ public class Lobby_Script : MonoBehaviour {
 		}else{
 			Prime31.PlayGameServices.authenticate();
 		}
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		
 	}
 	
@@ -578,7 +578,7 @@ public class Lobby_Script : MonoBehaviour {
 		
 		CheckBGM();			
 		BGM_MANAGER.instance.SetBgm();
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 	}
 	
 	void BTN_EFFECT()
@@ -592,7 +592,7 @@ public class Lobby_Script : MonoBehaviour {
 		
 		// CheckBGM refreshes both sound sprites, including the effect one.
 		CheckBGM();
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		
 	}
 	
@@ -612,7 +612,7 @@ public class Lobby_Script : MonoBehaviour {
 		
 		
 		CheckItemFast();
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 	}
 
 		
@@ -622,14 +622,14 @@ public class Lobby_Script : MonoBehaviour {
 	/// </summary>
 	void BTN_LANGUAGE(int i)
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		PlayerPrefs.SetInt("Language",i);
 		Application.LoadLevel("3_Lobby");
 	}
 	
 	void toarti()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Application.LoadLevel("12_Artifact");
 	}
 	
@@ -637,28 +637,28 @@ public class Lobby_Script : MonoBehaviour {
 	
 	void tomoregames()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Application.OpenURL(MOREGAMES);
 	}
 	
 	
 	void tosave_inven()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Lobby_State = 5;
 	}
 	
 	
 	void to_s_save()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Lobby_State = 6;
 	}
 	
 	
 	void to_s_load()
 	{		
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Lobby_State = 7;
 	}
 	
@@ -746,7 +746,7 @@ public class Lobby_Script : MonoBehaviour {
 	/// </summary>
 	void tox_data()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		
 		Lobby_State = 5;
 	}
@@ -827,7 +827,7 @@ public class Lobby_Script : MonoBehaviour {
 	/// </summary>
 	void toinforactive()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		
 		PlayerPrefs.SetInt("INFOR_STATE",1);
 		Infor_State = PlayerPrefs.GetInt("INFOR_STATE");
@@ -840,7 +840,7 @@ public class Lobby_Script : MonoBehaviour {
 	/// </summary>
 	void toinfordeactive()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		
 		PlayerPrefs.SetInt("INFOR_STATE",0);
 		Infor_State = PlayerPrefs.GetInt("INFOR_STATE");
@@ -850,7 +850,7 @@ public class Lobby_Script : MonoBehaviour {
 	
 	void tobook()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Application.LoadLevel("13_Book");
 	}
 	

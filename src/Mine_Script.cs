@@ -47,7 +47,7 @@ public class Mine_Script : MonoBehaviour
     }
     void tostart()
     {
-        EffectManager.instance.AudioPlay(0);
+        EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 
         MineManager.Instance.Mine_Active = true;
         MinerAni.SetBool("Work", true);
@@ -58,7 +58,7 @@ public class Mine_Script : MonoBehaviour
         if (MineManager.Instance.GetGem >= 1)
         {
             Singleton<DataManager>.Instance.LoadData();
-            EffectManager.instance.AudioPlay(1);
+            EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
             MineManager.Instance.Mine_Active = false;
             if (MineManager.Instance.GetGem < 100)
             {
@@ -92,7 +92,7 @@ public class Mine_Script : MonoBehaviour
 
     void BTN_T_Change(int num_)
     {
-        EffectManager.instance.AudioPlay(0);
+        EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
         State_Mine = num_;
         SetUI_UI_FLAME();
 

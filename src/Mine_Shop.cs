@@ -98,7 +98,7 @@ public class Mine_Shop : MonoBehaviour
                 SocialManager.instance.AchieveEnd(13);
             }
 
-            EffectManager.instance.AudioPlay(1);
+            EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 
             string errors = "" + DataTableManager.Instance.GetLanguageData(287);
             EffectManager.instance.SystemMessage(errors, 7);
@@ -108,7 +108,7 @@ public class Mine_Shop : MonoBehaviour
         }
         else
         {
-            EffectManager.instance.AudioPlay(2);
+            EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 
             string errors = "" + DataTableManager.Instance.GetLanguageData(288);
             EffectManager.instance.SystemMessage(errors, 6);
@@ -134,7 +134,7 @@ public class Mine_Shop : MonoBehaviour
                 SocialManager.instance.AchieveEnd(12);
             }
 
-            EffectManager.instance.AudioPlay(1);
+            EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 
             string errors = "" + DataTableManager.Instance.GetLanguageData(287);
             EffectManager.instance.SystemMessage(errors, 7);
@@ -144,7 +144,7 @@ public class Mine_Shop : MonoBehaviour
         }
         else
         {
-            EffectManager.instance.AudioPlay(2);
+            EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 
             string errors = "" + DataTableManager.Instance.GetLanguageData(288);
             EffectManager.instance.SystemMessage(errors, 6);

@@ -241,7 +241,7 @@ public class PlayerMoveScript : MonoBehaviour {
 
 	private void to2x()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		if(Time.timeScale == 1.0f)
 		{
 			Time.timeScale = 1.5f;
@@ -256,7 +256,7 @@ public class PlayerMoveScript : MonoBehaviour {
 	}
 	private void toauto()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		if(AutoMove)
 		{
 			AutoMove = false;

@@ -119,7 +119,7 @@ public class Potion_Shop : MonoBehaviour
 
             ReceiveData();
 
-            EffectManager.instance.AudioPlay(1);
+            EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 
 
             string errors = "" + DataTableManager.Instance.GetLanguageData(291);
@@ -127,7 +127,7 @@ public class Potion_Shop : MonoBehaviour
         }
         else
         {
-            EffectManager.instance.AudioPlay(2);
+            EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 
             string errors = "" + DataTableManager.Instance.GetLanguageData(288);
             EffectManager.instance.SystemMessage(errors, 6);
@@ -146,7 +146,7 @@ public class Potion_Shop : MonoBehaviour
 
             ReceiveData();
 
-            EffectManager.instance.AudioPlay(1);
+            EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 
 
             string errors = "" + DataTableManager.Instance.GetLanguageData(287);
@@ -154,7 +154,7 @@ public class Potion_Shop : MonoBehaviour
         }
         else
         {
-            EffectManager.instance.AudioPlay(2);
+            EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 
             string errors = "" + DataTableManager.Instance.GetLanguageData(288);
             EffectManager.instance.SystemMessage(errors, 6);
@@ -172,7 +172,7 @@ public class Potion_Shop : MonoBehaviour
 
             ReceiveData();
 
-            EffectManager.instance.AudioPlay(1);
+            EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 
 
             string errors = "" + DataTableManager.Instance.GetLanguageData(287);
@@ -180,7 +180,7 @@ public class Potion_Shop : MonoBehaviour
         }
         else
         {
-            EffectManager.instance.AudioPlay(2);
+            EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 
             string errors = "" + DataTableManager.Instance.GetLanguageData(288);
             EffectManager.instance.SystemMessage(errors, 6);

@@ -161,7 +161,7 @@ public class SelectMap_New : MonoBehaviour
 
     void tomap(int selectnum_)
     {
-        EffectManager.instance.AudioPlay(0);
+        EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 
         Selectmap_State = 1;
         SelectedMap = selectnum_;
@@ -170,7 +170,7 @@ public class SelectMap_New : MonoBehaviour
     }
     void todiffi(int diffinum_)
     {
-        EffectManager.instance.AudioPlay(0);
+        EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 
         Diffi = diffinum_;
         SET_UI_Diffi();
@@ -179,7 +179,7 @@ public class SelectMap_New : MonoBehaviour
     }
     void tox()
     {
-        EffectManager.instance.AudioPlay(0);
+        EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 
         Selectmap_State = 0;
         SetUI();
@@ -187,7 +187,7 @@ public class SelectMap_New : MonoBehaviour
     #endregion
     void tostart(int S_Map_Number)
     {
-        EffectManager.instance.AudioPlay(0);
+        EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
         PlayerPrefs.SetInt("Stage", S_Map_Number);
         PlayerPrefs.SetInt("difficult", Diffi);
 

@@ -36,7 +36,7 @@ public class Select_Script : MonoBehaviour {
 	{
 		Select_Difficult=d_int;
 		SetDifficultUI();
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 	}
 
 	void SetDifficultUI()
@@ -192,12 +192,12 @@ public class Select_Script : MonoBehaviour {
 	
 	void topopup()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Select_State=1;
 	}
 	void tonormal()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Select_State=0;
 	}
 
@@ -461,20 +461,20 @@ public class Select_Script : MonoBehaviour {
 
 	void btn_right()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Select_Map_State+=1;
 		SETMAPUI();
 	}
 	void btn_left()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Select_Map_State-=1;
 		SETMAPUI();
 	}
 
 	void tostart(int S_Map_Number)
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		PlayerPrefs.SetInt("Stage",S_Map_Number);
 		Application.LoadLevel("8_Loading_togame");
 	}
@@ -482,7 +482,7 @@ public class Select_Script : MonoBehaviour {
 	void togame_recent()
 	{
 		int stage=Singleton<DataManager>.Instance.gameData.ClearStage+1;
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		if(stage<MAXSTAGE)
 		{
 			PlayerPrefs.SetInt("Stage",stage);
@@ -491,7 +491,7 @@ public class Select_Script : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt("Stage",MAXSTAGE);
 		}
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 		Application.LoadLevel("8_Loading_togame");
 	}
 }

@@ -78,7 +78,7 @@ public class Shop_Script : MonoBehaviour {
 
 	void purchase_inapp(int i)
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 
 		switch(i)
 		{
@@ -154,7 +154,7 @@ public class Shop_Script : MonoBehaviour {
 		}
 
 		Singleton<DataManager>.Instance.SaveData();
-		EffectManager.instance.AudioPlay(1);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 	}
 
 
@@ -172,13 +172,13 @@ public class Shop_Script : MonoBehaviour {
 				Singleton<DataManager>.Instance.SaveData();
 				RewardManager.instance.GetData("BUY GOLD : +"+BUYGOLD[0]);
 				DebugManager.instance.GetData("BUY GOLD : +"+BUYGOLD[0]);
-				EffectManager.instance.AudioPlay(1);
+				EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 				EffectManager.instance.SystemMessage("GET "+BUYGOLD[0]+" GOLD",1);
 				
 			}
 			else
 			{
-				EffectManager.instance.AudioPlay(2);
+				EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 				string message=""+DataTableManager.Instance.GetLanguageData(290);
 				EffectManager.instance.SystemMessage(message,6);
 			}
@@ -191,13 +191,13 @@ public class Shop_Script : MonoBehaviour {
 				Singleton<DataManager>.Instance.SaveData();
 				RewardManager.instance.GetData("BUY GOLD : +"+BUYGOLD[1]);
 				DebugManager.instance.GetData("BUY GOLD : +"+BUYGOLD[1]);
-				EffectManager.instance.AudioPlay(1);
+				EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 				EffectManager.instance.SystemMessage("GET "+BUYGOLD[1]+" GOLD",1);
 				
 			}
 			else
 			{
-				EffectManager.instance.AudioPlay(2);
+				EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 				string message=""+DataTableManager.Instance.GetLanguageData(290);
 				EffectManager.instance.SystemMessage(message,6);
 			}
@@ -211,13 +211,13 @@ public class Shop_Script : MonoBehaviour {
 				Singleton<DataManager>.Instance.SaveData();
 				RewardManager.instance.GetData("BUY GOLD : +"+BUYGOLD[2]);
 				DebugManager.instance.GetData("BUY GOLD : +"+BUYGOLD[2]);
-				EffectManager.instance.AudioPlay(1);
+				EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 				EffectManager.instance.SystemMessage("GET "+BUYGOLD[2]+" GOLD",1);
 				
 			}
 			else
 			{
-				EffectManager.instance.AudioPlay(2);
+				EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 				string message=""+DataTableManager.Instance.GetLanguageData(290);
 				EffectManager.instance.SystemMessage(message,6);
 			}
@@ -231,13 +231,13 @@ public class Shop_Script : MonoBehaviour {
 				Singleton<DataManager>.Instance.SaveData();
 				RewardManager.instance.GetData("BUY GOLD : +"+BUYGOLD[3]);
 				DebugManager.instance.GetData("BUY GOLD : +"+BUYGOLD[3]);
-				EffectManager.instance.AudioPlay(1);
+				EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 				EffectManager.instance.SystemMessage("GET "+BUYGOLD[3]+" GOLD",1);
 				
 			}
 			else
 			{
-				EffectManager.instance.AudioPlay(2);
+				EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 				string message=""+DataTableManager.Instance.GetLanguageData(290);
 				EffectManager.instance.SystemMessage(message,6);
 			}
@@ -249,7 +249,7 @@ public class Shop_Script : MonoBehaviour {
 	{
 		Shop_State=i;
 		SetUI();
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 	}
 
 	void CheckSpeacialInapp()

@@ -38,14 +38,14 @@ public class Shop_Scroll_Trans : MonoBehaviour {
 				Singleton<DataManager>.Instance.gameData.Scroll_Normal-=10;
 				Singleton<DataManager>.Instance.gameData.Scroll_Magic+=1;
 				Singleton<DataManager>.Instance.SaveData();
-				EffectManager.instance.AudioPlay(1);
+				EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 				EffectManager.instance.SystemMessage("GET SCROLL",1);
 
 				SetUISCROLL();
 			}
 			else
 			{
-				EffectManager.instance.AudioPlay(2);
+				EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 				string message=""+DataTableManager.Instance.GetLanguageData(293);
 				EffectManager.instance.SystemMessage(message,6);
 			}
@@ -56,14 +56,14 @@ public class Shop_Scroll_Trans : MonoBehaviour {
 				Singleton<DataManager>.Instance.gameData.Scroll_Magic-=10;
 				Singleton<DataManager>.Instance.gameData.Scroll_Rare+=1;
 				Singleton<DataManager>.Instance.SaveData();
-				EffectManager.instance.AudioPlay(1);
+				EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 				EffectManager.instance.SystemMessage("GET SCROLL",1);
 				
 				SetUISCROLL();
 			}
 			else
 			{
-				EffectManager.instance.AudioPlay(2);
+				EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 				string message=""+DataTableManager.Instance.GetLanguageData(293);
 				EffectManager.instance.SystemMessage(message,6);
 			}
@@ -74,14 +74,14 @@ public class Shop_Scroll_Trans : MonoBehaviour {
 				Singleton<DataManager>.Instance.gameData.Scroll_Rare-=10;
 				Singleton<DataManager>.Instance.gameData.Scroll_Unique+=1;
 				Singleton<DataManager>.Instance.SaveData();
-				EffectManager.instance.AudioPlay(1);
+				EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 				EffectManager.instance.SystemMessage("GET SCROLL",1);
 				
 				SetUISCROLL();
 			}
 			else
 			{
-				EffectManager.instance.AudioPlay(2);
+				EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 				string message=""+DataTableManager.Instance.GetLanguageData(293);
 				EffectManager.instance.SystemMessage(message,6);
 			}

@@ -33,7 +33,7 @@ public class Tapjoy_Script : MonoBehaviour {
 			Prime31.Tapjoy.spendCurrency (getpoint);
 			RewardManager.instance.GetData("FREE GEM : +" + getpoint);
 			DebugManager.instance.GetData("FREE GEM : +" + getpoint);
-			EffectManager.instance.AudioPlay (1);
+			EffectManager.instance.AudioPlay (AUDIO.BUTTON_1);
 			EffectManager.instance.SystemMessage("GET " + getpoint + " GEM", 1);
 		}
 	}

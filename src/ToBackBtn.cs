@@ -12,7 +12,7 @@ public class ToBackBtn : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(Input.GetKeyDown(KeyCode.Escape)){
-			EffectManager.instance.AudioPlay(0);
+			EffectManager.instance.AudioPlay(AUDIO.BUTTON_0);
 			Application.LoadLevel(BackScene);
 		}
 	}

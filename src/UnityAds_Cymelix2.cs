@@ -52,7 +52,7 @@ public class UnityAds_Cymelix2 : MonoBehaviour {
                     options.resultCallback = delegate (ShowResult result) {
                         ADS_ACTIVE = true;
                         if (result.ToString() == "Finished") {
-                            EffectManager.instance.AudioPlay(1);
+                            EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
                             Weapon_Shop.instance.BUY_WEAPON_GOLD_UNITYADS();
                         }
                     };

@@ -73,7 +73,7 @@ public class UnityAds_InGame : MonoBehaviour {
 						DataManager.Instance.SaveData ();
 						FREEGOLBTN.SetActive (false);
 						EffectManager.instance.SystemMessage ("GET " + GiveGold + " GOLD", 1);
-						EffectManager.instance.AudioPlay (1);
+						EffectManager.instance.AudioPlay (AUDIO.BUTTON_1);
 					}
 				};
 				Advertisement.Show (null, options);

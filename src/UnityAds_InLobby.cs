@@ -72,7 +72,7 @@ public class UnityAds_InLobby : MonoBehaviour {
 					RewardManager.instance.GetData("FREE GEM(VIEW VIDEO) : +" + GiveGem);
 					DebugManager.instance.GetData("FREE GEM(VIEW VIDEO) : +" + GiveGem);
 					EffectManager.instance.SystemMessage("GET " + GiveGem + " GEM", 1);
-					EffectManager.instance.AudioPlay(1);
+					EffectManager.instance.AudioPlay(AUDIO.BUTTON_1);
 				}
 			};
 			Advertisement.Show(null, options);

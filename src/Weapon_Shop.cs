@@ -173,7 +173,7 @@ public class Weapon_Shop : MonoBehaviour {
 				
 			} else if(DrawPossible==false)
 			{
-				EffectManager.instance.AudioPlay(2);
+				EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 				string STRING_TEST=""+DataTableManager.Instance.GetLanguageData(294);
 				EffectManager.instance.SystemMessage(STRING_TEST,6);
 			}
@@ -215,12 +215,12 @@ public class Weapon_Shop : MonoBehaviour {
 				
 			} else if(DrawPossible==false)
 			{
-				EffectManager.instance.AudioPlay(2);
+				EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 				string STRING_TEST=""+DataTableManager.Instance.GetLanguageData(294);
 				EffectManager.instance.SystemMessage(STRING_TEST,6);
 			}else
 			{
-				EffectManager.instance.AudioPlay(2);
+				EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 				string STRING_TEST=""+DataTableManager.Instance.GetLanguageData(288);
 				EffectManager.instance.SystemMessage(STRING_TEST,6);
 			}
@@ -309,12 +309,12 @@ public class Weapon_Shop : MonoBehaviour {
 				}
 			} else if(DrawPossible==false)
 			{
-				EffectManager.instance.AudioPlay(2);
+				EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 				string STRING_TEST=""+DataTableManager.Instance.GetLanguageData(294);
 				EffectManager.instance.SystemMessage(STRING_TEST,6);
 			}else
 			{
-				EffectManager.instance.AudioPlay(2);
+				EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 				string STRING_TEST=""+DataTableManager.Instance.GetLanguageData(293);
 				EffectManager.instance.SystemMessage(STRING_TEST,6);
 			}
@@ -357,12 +357,12 @@ public class Weapon_Shop : MonoBehaviour {
 			} 
 
 				else if(DrawPossible==false){
-				EffectManager.instance.AudioPlay(2);
+				EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 				string STRING_TEST=""+DataTableManager.Instance.GetLanguageData(294);
 				EffectManager.instance.SystemMessage(STRING_TEST,6);
 			}else
 			{
-				EffectManager.instance.AudioPlay(2);
+				EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 				string STRING_TEST=""+DataTableManager.Instance.GetLanguageData(290);
 				EffectManager.instance.SystemMessage(STRING_TEST,6);
 			}
@@ -401,12 +401,12 @@ public class Weapon_Shop : MonoBehaviour {
 				Ob.SendMessage("SetWeapon",GetWeaponNumber, SendMessageOptions.DontRequireReceiver);
 				DataManager.Instance.SaveData_Cloud();
 			} else if(DrawPossible==false){
-				EffectManager.instance.AudioPlay(2);
+				EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 				string STRING_TEST=""+DataTableManager.Instance.GetLanguageData(294);
 				EffectManager.instance.SystemMessage(STRING_TEST,6);
 			}else
 			{
-				EffectManager.instance.AudioPlay(2);
+				EffectManager.instance.AudioPlay(AUDIO.SYSTEM_FAILED);
 				string STRING_TEST=""+DataTableManager.Instance.GetLanguageData(290);
 				EffectManager.instance.SystemMessage(STRING_TEST,6);
 			}

@@ -2,12 +2,12 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Artifact, book and hero jobs J11-J14.
+// Artifact, book and hero jobs.
 public class ArtifactTests : JobTest
 {
 	static RefArtifact Artifact(int id) { return DataTableManager.Instance.refArtifact[id]; }
 
-	// J11
+	// Artifact shop
 	static Artipact_Shop ShopScene()
 	{
 		Scene.Boot();
@@ -75,7 +75,7 @@ public class ArtifactTests : JobTest
 		Assert.Equal(10, Data.s_key);
 	}
 
-	// J12
+	// Artifact inventory
 	static Artifact_Script InventoryScene()
 	{
 		Scene.Boot();
@@ -207,7 +207,7 @@ public class ArtifactTests : JobTest
 		Assert.Equal("13_Book", Application.loadedLevelName);
 	}
 
-	// J13
+	// Book
 	static Book_Script BookScene()
 	{
 		Scene.Boot();
@@ -289,7 +289,7 @@ public class ArtifactTests : JobTest
 		Assert.True(book.UI_INVEN_ARTIFACT[1].activeSelf && !book.UI_INVEN_ARTIFACT[0].activeSelf);
 	}
 
-	// J14
+	// Heroes
 	static Character_Script HeroScene()
 	{
 		Scene.Boot();

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// In-game job J17: the game scene as 8_Loading_togame's target holds it.
+// In-game job: the game scene as 8_Loading_togame's target holds it.
 public class GameTests : JobTest
 {
 	static PlayerMoveScript Player { get { return PlayerMoveScript.instance; } }

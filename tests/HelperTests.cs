@@ -4,10 +4,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Boot, helper and demo jobs: J1 (the rest of boot), J22 visual helpers, J23 demo and debug scripts.
+// Boot, helper and demo jobs: the rest of boot, visual helpers, demo and debug scripts.
 public class HelperTests : JobTest
 {
-	// J1
+	// Boot
 	[Fact]
 	public void BootResetsFlagsAndAnUnknownLanguage()
 	{
@@ -80,7 +80,7 @@ public class HelperTests : JobTest
 		Assert.Equal(3, PlayerPrefs.GetInt("Language"));
 	}
 
-	// J22
+	// Visual helpers
 	[Fact]
 	public void MovingHelpersFollowTime()
 	{
@@ -129,7 +129,7 @@ public class HelperTests : JobTest
 		Assert.True(keys == null);
 	}
 
-	// J23
+	// Demo and debug scripts
 	[Fact]
 	public void TouchDemoMenusSetTheControls()
 	{

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Lobby jobs J2-J6 (3_Lobby: Lobby_Script and the lobby's info scripts).
+// Lobby jobs (3_Lobby: Lobby_Script and the lobby's info scripts).
 public class LobbyTests : JobTest
 {
 	static GameObject[] Panels(Lobby_Script l)
@@ -19,7 +19,7 @@ public class LobbyTests : JobTest
 	}
 
 
-	// J2
+	// Lobby panels
 	[Fact]
 	public void PanelButtonShowsThatPanelAlone()
 	{
@@ -152,7 +152,7 @@ public class LobbyTests : JobTest
 		Assert.Equal(new[] { "Igaworks endSession", "Quit" }, Host.Records.Where(r => r == "Igaworks endSession" || r == "Quit"));
 	}
 
-	// J3
+	// Options
 	[Fact]
 	public void OptionButtonsFlipSoundAndFastDraw()
 	{
@@ -225,7 +225,7 @@ public class LobbyTests : JobTest
 		Assert.All(skills.Label_SkillName.Concat(skills.Label_SkillText), l => Assert.Same(fonts[2], l.trueTypeFont));
 	}
 
-	// J4
+	// Cloud save
 	[Fact]
 	public void CloudSaveThenLoadBringsTheSavedGameBack()
 	{
@@ -285,7 +285,7 @@ public class LobbyTests : JobTest
 		Assert.Equal(5, Shown(lobby));
 	}
 
-	// J5
+	// Achievements and leaderboards
 	[Fact]
 	public void AchievementsAndBoardsShowWhenSignedIn()
 	{
@@ -345,7 +345,7 @@ public class LobbyTests : JobTest
 			Host.Records.Where(r => r.StartsWith("PlayGameServices unlockAchievement ")).Select(r => r.Substring(35)));
 	}
 
-	// J6
+	// Player info
 	[Fact]
 	public void LobbyShowsThePlayersSavedGame()
 	{

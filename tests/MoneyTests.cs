@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Money and service jobs J18-J21: gem shop and in-app purchase, free gems, ads, reward log.
+// Money and service jobs: gem shop and in-app purchase, free gems, ads, reward log.
 public class MoneyTests : JobTest
 {
 	static bool Logged(string what) { return RewardManager.instance.DebugText[0].EndsWith(") " + what) && DebugManager.instance.DebugText[0].EndsWith(") " + what); }
@@ -14,7 +14,7 @@ public class MoneyTests : JobTest
 		void LoadingReduce() { reduced++; }
 	}
 
-	// J18
+	// Gem shop and in-app purchase
 	static Shop_Script ShopScene()
 	{
 		Scene.Boot();
@@ -71,7 +71,7 @@ public class MoneyTests : JobTest
 		Assert.Equal("GET 2400 GEM", Scene.Message());
 	}
 
-	// J19
+	// Free gems
 	[Fact]
 	public void TapjoyPointsBecomeGems()
 	{
@@ -148,7 +148,7 @@ public class MoneyTests : JobTest
 		Assert.False(ads.FREEGOLDOB.activeSelf);
 	}
 
-	// J20
+	// Ads
 	[Fact]
 	public void BannersFollowTheAdSetting()
 	{
@@ -197,7 +197,7 @@ public class MoneyTests : JobTest
 		Assert.Single(Host.Records, r => r == "AdMob displayInterstitial");
 	}
 
-	// J21
+	// Reward log
 	[Fact]
 	public void RewardLogKeepsTheLastTenAndShowsThem()
 	{

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Stage select and loading jobs J15-J16.
+// Stage select and loading jobs.
 public class SelectTests : JobTest
 {
 	// 7_Select with stage buttons 1-3 and dungeon blocks 0-2 on the world map.
@@ -37,7 +37,7 @@ public class SelectTests : JobTest
 
 	static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
-	// J15
+	// Stage select
 	[Fact]
 	public void StageMapOpensOnTheStoredDifficultyAndStartsAStage()
 	{
@@ -167,7 +167,7 @@ public class SelectTests : JobTest
 		Assert.Equal(30, PlayerPrefs.GetInt("Stage"));
 	}
 
-	// J16
+	// Loading
 	[Fact]
 	public void FadeInLoadsTheNextSceneOnce()
 	{

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Weapon and shop jobs J7-J10.
+// Weapon and shop jobs.
 public class WeaponTests : JobTest
 {
 	static void Inventory(params int[] weapons)
@@ -34,7 +34,7 @@ public class WeaponTests : JobTest
 		return weapon;
 	}
 
-	// J7
+	// Weapon screen
 	[Fact]
 	public void WeaponScreenShowsSlotZeroAndEquipsTheChosenOne()
 	{
@@ -223,7 +223,7 @@ public class WeaponTests : JobTest
 
 	static Draw_Weapon Shown() { return GameObject.Find("Draw(Clone)").GetComponent<Draw_Weapon>(); }
 
-	// J8
+	// Draws
 	[Fact]
 	public void GoldDrawPutsANewWeaponInTheFirstFreeSlot()
 	{
@@ -363,7 +363,7 @@ public class WeaponTests : JobTest
 		Assert.Equal(5f, draw.GetComponent<Animation>()["Animation_Move"].speed);
 	}
 
-	// J9
+	// Item shop
 	[Fact]
 	public void ItemShopOpensTheTabItWasSentTo()
 	{
@@ -437,7 +437,7 @@ public class WeaponTests : JobTest
 		Assert.Equal(9, Data.Scroll_Rare);
 	}
 
-	// J10
+	// Gem mine
 	static Mine_Script MineScene()
 	{
 		Scene.Boot();

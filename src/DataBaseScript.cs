@@ -377,10 +377,10 @@ public class DataBaseScript : MonoBehaviour {
 		float Player_Exp = Singleton<DataManager>.Instance.gameData.playerExp;
 		
 		float Player_MaxHp = 500;
-		float Player_CriDam = 100f;
-		float Player_ReHp = 10;
-		float Player_CriPersent = 0.5f;
-		float Player_AddCriPer = 10f;
+		float Player_Damage = 100f;
+		float Player_Defense = 10;
+		float Player_AtSpeed = 0.5f;
+		float Player_MagicFind = 10f;
 		
 		int[] AmmoLv = Singleton<DataManager>.Instance.gameData.AmmoLv;
 
@@ -393,7 +393,7 @@ public class DataBaseScript : MonoBehaviour {
 				+ (int)DataGetAmmo(5, AmmoLv[5])[1]
 				+ (int)DataGetAmmo(6, AmmoLv[6])[1]
 				+ (int)DataGetAmmo(7, AmmoLv[7])[1];
-		Player_ReHp = 0 
+		Player_Defense = 0 
 			+ (int)DataGetAmmo(0, AmmoLv[0])[0]
 				+ (int)DataGetAmmo(1, AmmoLv[1])[0]
 				+ (int)DataGetAmmo(2, AmmoLv[2])[0]
@@ -402,7 +402,7 @@ public class DataBaseScript : MonoBehaviour {
 					+ (int)DataGetAmmo(5, AmmoLv[5])[0]
 					+ (int)DataGetAmmo(6, AmmoLv[6])[0]
 					+ (int)DataGetAmmo(7, AmmoLv[7])[0];
-			Player_AddCriPer = 0 
+			Player_MagicFind = 0 
 					+ (int)DataGetAmmo(0, AmmoLv[0])[2]
 					+ (int)DataGetAmmo(1, AmmoLv[1])[2]
 					+ (int)DataGetAmmo(2, AmmoLv[2])[2]
@@ -417,20 +417,20 @@ public class DataBaseScript : MonoBehaviour {
 		int sword_plus = Singleton<DataManager>.Instance.gameData.Sword_Plus[0];
 		
 		float base_attack = DataTableManager.Instance.GetWeaponData(sword_plus , sword_index_get)[0];
-		float base_cridamage = DataTableManager.Instance.GetWeaponData(sword_plus , sword_index_get)[1];
+		float base_atspeed = DataTableManager.Instance.GetWeaponData(sword_plus , sword_index_get)[1];
 		
-		Player_CriDam = base_attack;
-		Player_CriPersent = base_cridamage;
+		Player_Damage = base_attack;
+		Player_AtSpeed = base_atspeed;
 		
 		float[] PlayerAbility = new float[7];
 		
 		PlayerAbility[0] = Player_Lv;
 		PlayerAbility[1] = Player_Exp;
 		PlayerAbility[2] = Player_MaxHp;
-		PlayerAbility[3] = Player_CriDam;
-		PlayerAbility[4] = Player_ReHp;
-		PlayerAbility[5] = Player_CriPersent;
-		PlayerAbility[6] = Player_AddCriPer;
+		PlayerAbility[3] = Player_Damage;
+		PlayerAbility[4] = Player_Defense;
+		PlayerAbility[5] = Player_AtSpeed;
+		PlayerAbility[6] = Player_MagicFind;
 
 		return PlayerAbility;
 	}

@@ -89,13 +89,13 @@ public class PlayerMoveScript : MonoBehaviour {
 		float[] af = DataBaseScript.instance.DataGetArtipackMix();
 
 		float hppp = AbilityInitial[2]*af[0]/100;
-		float dameadded = AbilityInitial[4]*af[1]/100;
-		float defadded = AbilityInitial[3]*af[2]/100;
+		float defadded = AbilityInitial[4]*af[1]/100;
+		float dameadded = AbilityInitial[3]*af[2]/100;
 		float magicadded = af[6];
 
 		HP = (int)AbilityInitial[2]+(int)hppp;
-		DAMAGE = (int)AbilityInitial[3]+(int)defadded;
-		DEFENSE = (int)AbilityInitial[4]+(int)dameadded;
+		DAMAGE = (int)AbilityInitial[3]+(int)dameadded;
+		DEFENSE = (int)AbilityInitial[4]+(int)defadded;
 		AT_SPEED = AbilityInitial[5];
 		MAGICFIND = (int)AbilityInitial[6]+(int)magicadded;
 		WeaponTYPE = DataTableManager.Instance.refWeapon[Singleton<DataManager>.Instance.gameData.Sword_Index[0]].ITME_TYPE;
